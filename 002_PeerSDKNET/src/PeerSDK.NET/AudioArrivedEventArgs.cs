@@ -1,0 +1,53 @@
+using System;
+
+namespace PeerSDK.Wrapper
+{
+    public class AudioArrivedEventArgs : EventArgs
+    {
+        AudioType m_type;
+        int m_channel;
+        byte[] m_buffer;
+        long m_pts;
+        DateTime m_time;
+
+        public AudioType Type
+        {
+            get
+            {
+                return m_type;
+            }
+        }
+
+        public int Channel
+        {
+            get
+            {
+                return m_channel;
+            }
+        }
+
+        public byte[] Buffer
+        {
+            get
+            {
+                return m_buffer;
+            }
+        }
+
+        public long PTS
+        {
+            get
+            {
+                return m_pts;
+            }
+        }
+
+        public DateTime Time
+        {
+            get
+            {
+                return m_time;
+            }
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace PeerSDK.Wrapper
+{
+    public sealed unsafe partial class PeerRecordList : IDisposable
+    {
+        PeerSDK.PeerRecordList* m_recordList;
+
+        internal PeerRecordList(PeerSDK.PeerRecordList* recordList)
+        {
+            m_recordList = recordList;
+        }
+
+        void DisposeCore()
+        {
+            __Dispose();
+        }
+
+		[HandleProcessCorruptedStateExceptions]
+		protected void Dispose([MarshalAs(UnmanagedType.U1)] Boolean A_0)
+		{
+			if (A_0)
+			{
+				DisposeCore();
+			}
+			else
+			{
+				__Dispose();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+    }
+}

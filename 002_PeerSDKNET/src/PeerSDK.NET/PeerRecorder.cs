@@ -1,0 +1,23 @@
+using System.Runtime.InteropServices;
+
+namespace PeerSDK.Wrapper
+{
+    public sealed unsafe class PeerRecorder
+    {
+        PeerSDK.PeerRecorder* m_recorder;
+
+        internal PeerRecorder(PeerSDK.PeerRecorder* recorder)
+        {
+            m_recorder = recorder;
+        }
+
+        public bool Enabled
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                return NativeMethods.PeerRecorder_IsEnabled(m_recorder);
+            }
+        }
+    }
+}

@@ -1,0 +1,20 @@
+namespace PeerSDK.Wrapper
+{
+    public sealed unsafe class PeerRelay
+    {
+        PeerSDK.PeerRelay* m_relay;
+
+	    internal PeerRelay(PeerSDK.PeerRelay* relay)
+		{
+			m_relay = relay;
+		}
+
+        public RelayPole Pole
+        {
+            get
+            {
+                return (RelayPole)NativeMethods.PeerRelay_Pole(m_relay);
+            }
+        }
+    }
+}

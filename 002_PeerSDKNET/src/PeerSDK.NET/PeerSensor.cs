@@ -1,0 +1,49 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace PeerSDK.Wrapper
+{
+    public sealed unsafe class PeerSensor
+    {
+        PeerSDK.PeerSensor* m_sensor;
+
+        internal PeerSensor(PeerSDK.PeerSensor* sensor)
+        {
+            m_sensor = sensor;
+        }
+
+                public int Index
+                {
+                    get
+                    {
+                        return NativeMethods.PeerSensor_Index(m_sensor);
+                    }
+                }
+
+                public bool Enabled
+                {
+                    [return: MarshalAs(UnmanagedType.U1)]
+                    get
+                    {
+                        return NativeMethods.PeerSensor_Enabled(m_sensor);
+                    }
+                }
+
+                public Polarity SensorPolarity
+                {
+                    get
+                    {
+                        return (Polarity)NativeMethods.PeerSensor_SensorPolarity(m_sensor);
+                    }
+                }
+
+                public bool IsTriggered
+                {
+                    [return: MarshalAs(UnmanagedType.U1)]
+                    get
+                    {
+                        return NativeMethods.PeerSensor_IsTriggered(m_sensor);
+                    }
+                }
+    }
+}

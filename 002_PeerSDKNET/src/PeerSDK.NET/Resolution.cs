@@ -1,0 +1,85 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace PeerSDK.Wrapper
+{
+    public unsafe class Resolution : IDisposable
+    {
+        PeerSDK.Resolution* m_resolution;
+
+		internal Resolution(PeerSDK.Resolution* resolution)
+		{
+			PeerSDK.Resolution* copy = (PeerSDK.Resolution*)NativeMethods.New(4);
+			try
+			{
+				m_resolution = copy != null ? NativeMethods.Resolution_Copy(copy, resolution) : null;
+			}
+			catch
+			{
+				NativeMethods.Delete(copy);
+				throw;
+			}
+		}
+
+        void DisposeCore()
+        {
+            __Dispose();
+        }
+
+        void __Dispose()
+        {
+            PeerSDK.Resolution* resolution = m_resolution;
+            if (resolution != null)
+            {
+                NativeMethods.Resolution_Destroy(resolution);
+                NativeMethods.Delete(resolution);
+            }
+            m_resolution = null;
+        }
+
+        public int Width
+        {
+            get
+            {
+                return NativeMethods.Resolution_Width(m_resolution);
+            }
+        }
+
+        public int Height
+        {
+            get
+            {
+                return NativeMethods.Resolution_Height(m_resolution);
+            }
+        }
+
+		internal PeerSDK.Resolution* Native
+		{
+            get
+            {
+                return m_resolution;
+            }
+		}
+
+		[HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		{
+			if (A_0)
+			{
+				DisposeCore();
+			}
+			else
+			{
+				__Dispose();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+    }
+}

@@ -1,0 +1,790 @@
+namespace PeerSDK
+{
+    using System;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+
+    [NativeCppClass, StructLayout(LayoutKind.Sequential, Size=4)]
+    internal struct Resolution
+    {
+        [SpecialName]
+        public unsafe static void CopyConstruct(PeerSDK.Resolution* destination, PeerSDK.Resolution* source)
+        {
+            Module1.Resolution_Copy(destination, source);
+        }
+
+        [SpecialName]
+        public unsafe static void Destruct(PeerSDK.Resolution* value)
+        {
+            Module1.Resolution_Destroy(value);
+        }
+    }
+}
+
+namespace PeerSDK.Wrapper
+{
+    using PeerSDK;
+    using System;
+    using System.Runtime;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.ConstrainedExecution;
+    using System.Runtime.ExceptionServices;
+    using System.Runtime.InteropServices;
+    using System.Runtime.Versioning;
+    using System.Security;
+    using System.Security.Permissions;
+    using System.Threading;
+
+    public sealed class IrfAudioFrame
+    {
+        private AudioType m_type;
+        private int m_channel;
+        private byte[] m_buffer;
+        private long m_pts;
+        private DateTime m_time;
+
+        public byte[] Buffer
+        {
+            get
+            {
+                return this.m_buffer;
+            }
+        }
+
+        public int Channel
+        {
+            get
+            {
+                return this.m_channel;
+            }
+        }
+
+        public long PTS
+        {
+            get
+            {
+                return this.m_pts;
+            }
+        }
+
+        public DateTime Time
+        {
+            get
+            {
+                return this.m_time;
+            }
+        }
+
+        public AudioType Type
+        {
+            get
+            {
+                return this.m_type;
+            }
+        }
+    }
+
+    public sealed partial class IrfFile : IDisposable
+    {
+        private unsafe PeerSDK.IrfFile* m_file;
+
+        private void DisposeManaged()
+        {
+            this.FinalizeNative();
+        }
+
+        [HandleProcessCorruptedStateExceptions]
+        protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                this.DisposeManaged();
+            }
+            else
+            {
+                this.FinalizeNative();
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        private unsafe void FinalizeNative()
+        {
+            PeerSDK.IrfFile* file = this.m_file;
+            if (file != null)
+            {
+                Module1.IrfFile_Destroy(file);
+                Module1.delete((void*) file);
+            }
+            this.m_file = null;
+        }
+
+        public unsafe IrfFile()
+        {
+            this.m_file = null;
+        }
+
+        public unsafe IrfFile(string path)
+        {
+            this.m_file = null;
+            this.Open(path);
+        }
+
+        public unsafe int AudioCount
+        {
+            get
+            {
+                return Module1.IrfFile_GetAudioCount(this.m_file);
+            }
+        }
+
+        public unsafe int Version
+        {
+            get
+            {
+                return Module1.IrfFile_GetVersion(this.m_file);
+            }
+        }
+
+        public unsafe int VideoCount
+        {
+            get
+            {
+                return Module1.IrfFile_GetVideoCount(this.m_file);
+            }
+        }
+    }
+
+    public sealed class IrfVideoFrame
+    {
+        private VideoType m_type;
+        private int m_channel;
+        private byte[] m_buffer;
+        private long m_pts;
+        private DateTime m_time;
+        private int m_width;
+        private int m_height;
+
+        public byte[] Buffer
+        {
+            get
+            {
+                return this.m_buffer;
+            }
+        }
+
+        public int Channel
+        {
+            get
+            {
+                return this.m_channel;
+            }
+        }
+
+        public int Height
+        {
+            get
+            {
+                return this.m_height;
+            }
+        }
+
+        public long PTS
+        {
+            get
+            {
+                return this.m_pts;
+            }
+        }
+
+        public DateTime Time
+        {
+            get
+            {
+                return this.m_time;
+            }
+        }
+
+        public VideoType Type
+        {
+            get
+            {
+                return this.m_type;
+            }
+        }
+
+        public int Width
+        {
+            get
+            {
+                return this.m_width;
+            }
+        }
+    }
+
+    public delegate void AudioArrivedHandler(object sender, AudioArrivedEventArgs e);
+
+    public enum AudioType
+    {
+        None,
+        IMA_ADPCM_16Bits_8000Hz,
+        LPCM_16Bits_8000Hz,
+        LPCM_8Bits_8000Hz
+    }
+
+    public delegate void CompletedHandler(object sender, CompletedEventArgs e);
+
+    public delegate void ErrorOccurredHandler(object sender, ErrorOccurredEventArgs e);
+
+    public enum IrfFrameType
+    {
+        None,
+        Video,
+        Audio,
+        EOF
+    }
+
+    public enum LogType
+    {
+        PowerOn,
+        RecordCH,
+        VLoss,
+        Sensor,
+        Motion,
+        Login,
+        Logout,
+        ConfigExport,
+        ConfigDefault,
+        ConfigImport,
+        LogExport,
+        LogClear,
+        ChangeDateTime,
+        ChangeRecordSetting,
+        HDDFormat,
+        HDDSet,
+        Upgrade,
+        Backup,
+        ChangeAdminPass,
+        NoHDD,
+        HDDFull,
+        HDDError,
+        MCUError,
+        SystemError,
+        WriteError,
+        Reboot
+    }
+
+    public enum Polarity
+    {
+        NO,
+        NC
+    }
+
+    public delegate void ProgressChangedHandler(object sender, ProgressChangedEventArgs e);
+
+    public sealed partial class Peer : IDisposable
+    {
+        private unsafe PeerSDK.Peer* m_peer;
+        private unsafe Peer_Delegate* m_delegate;
+        private PeerChannel[] m_channels;
+        private PeerRelay[] m_relays;
+        private PeerSensor[] m_sensors;
+        private PeerRecorder m_recorder;
+        private PeerScheduler m_scheduler;
+        private ErrorOccurredHandler m_errorOccurred;
+        private VideoLossChangedHandler m_videoLossChanged;
+        private VideoMotionChangedHandler m_videoMotionChanged;
+        private RecordStatusChangedHandler m_recordStatusChanged;
+        private SensorTriggeredHandler m_sensorTriggered;
+
+        private unsafe void FinalizeNative()
+        {
+            Peer_Delegate* _delegate = this.m_delegate;
+            if (_delegate != null)
+            {
+                Module1.PeerDelegate_Release(_delegate);
+            }
+            PeerSDK.Peer* peer = this.m_peer;
+            if (peer != null)
+            {
+                Module1.Peer_Destroy(peer);
+                Module1.delete((void*) peer);
+            }
+            this.m_peer = null;
+            Peer_Delegate* delegatePtr2 = this.m_delegate;
+            if (delegatePtr2 != null)
+            {
+                Module1.DelegateBase_Destroy((DelegateBase*) delegatePtr2);
+                Module1.delete((void*) delegatePtr2);
+            }
+            this.m_delegate = null;
+        }
+
+        public static Peer New()
+        {
+            return new Peer();
+        }
+
+        [HandleProcessCorruptedStateExceptions]
+        protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                this.DisposeManaged();
+            }
+            else
+            {
+                this.FinalizeNative();
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        public static void Delete(Peer peer)
+        {
+            if (peer != null)
+            {
+                peer.Dispose();
+            }
+        }
+
+        public event ErrorOccurredHandler ErrorOccurred
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.m_errorOccurred = (ErrorOccurredHandler) Delegate.Combine(this.m_errorOccurred, value);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.m_errorOccurred = (ErrorOccurredHandler) Delegate.Remove(this.m_errorOccurred, value);
+            }
+        }
+
+        [SpecialName]
+        protected void raise_ErrorOccurred(object sender, ErrorOccurredEventArgs e)
+        {
+            ErrorOccurredHandler errorOccurred = this.m_errorOccurred;
+            if (errorOccurred != null)
+            {
+                errorOccurred(sender, e);
+            }
+        }
+
+        [SpecialName]
+        protected void raise_VideoLossChanged(object sender, VideoLossChangedEventArgs e)
+        {
+            VideoLossChangedHandler videoLossChanged = this.m_videoLossChanged;
+            if (videoLossChanged != null)
+            {
+                videoLossChanged(sender, e);
+            }
+        }
+
+        [SpecialName]
+        protected void raise_VideoMotionChanged(object sender, VideoMotionChangedEventArgs e)
+        {
+            VideoMotionChangedHandler videoMotionChanged = this.m_videoMotionChanged;
+            if (videoMotionChanged != null)
+            {
+                videoMotionChanged(sender, e);
+            }
+        }
+
+        [SpecialName]
+        protected void raise_RecordStatusChanged(object sender, RecordStatusChangedEventArgs e)
+        {
+            RecordStatusChangedHandler recordStatusChanged = this.m_recordStatusChanged;
+            if (recordStatusChanged != null)
+            {
+                recordStatusChanged(sender, e);
+            }
+        }
+
+        [SpecialName]
+        protected void raise_SensorTriggered(object sender, SensorTriggeredEventArgs e)
+        {
+            SensorTriggeredHandler sensorTriggered = this.m_sensorTriggered;
+            if (sensorTriggered != null)
+            {
+                sensorTriggered(sender, e);
+            }
+        }
+
+        internal void Raise_ErrorOccurred(ErrorOccurredEventArgs e)
+        {
+            ErrorOccurredHandler errorOccurred = this.m_errorOccurred;
+            if (errorOccurred != null)
+            {
+                errorOccurred(this, e);
+            }
+        }
+
+        internal void Raise_RecordStatusChanged(RecordStatusChangedEventArgs e)
+        {
+            RecordStatusChangedHandler recordStatusChanged = this.m_recordStatusChanged;
+            if (recordStatusChanged != null)
+            {
+                recordStatusChanged(this, e);
+            }
+        }
+
+        internal void Raise_SensorTriggered(SensorTriggeredEventArgs e)
+        {
+            SensorTriggeredHandler sensorTriggered = this.m_sensorTriggered;
+            if (sensorTriggered != null)
+            {
+                sensorTriggered(this, e);
+            }
+        }
+
+        internal void Raise_VideoLossChanged(VideoLossChangedEventArgs e)
+        {
+            VideoLossChangedHandler videoLossChanged = this.m_videoLossChanged;
+            if (videoLossChanged != null)
+            {
+                videoLossChanged(this, e);
+            }
+        }
+
+        internal void Raise_VideoMotionChanged(VideoMotionChangedEventArgs e)
+        {
+            VideoMotionChangedHandler videoMotionChanged = this.m_videoMotionChanged;
+            if (videoMotionChanged != null)
+            {
+                videoMotionChanged(this, e);
+            }
+        }
+
+        public event RecordStatusChangedHandler RecordStatusChanged
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.m_recordStatusChanged = (RecordStatusChangedHandler) Delegate.Combine(this.m_recordStatusChanged, value);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.m_recordStatusChanged = (RecordStatusChangedHandler) Delegate.Remove(this.m_recordStatusChanged, value);
+            }
+        }
+
+        public event SensorTriggeredHandler SensorTriggered
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.m_sensorTriggered = (SensorTriggeredHandler) Delegate.Combine(this.m_sensorTriggered, value);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.m_sensorTriggered = (SensorTriggeredHandler) Delegate.Remove(this.m_sensorTriggered, value);
+            }
+        }
+
+        public event VideoLossChangedHandler VideoLossChanged
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.m_videoLossChanged = (VideoLossChangedHandler) Delegate.Combine(this.m_videoLossChanged, value);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.m_videoLossChanged = (VideoLossChangedHandler) Delegate.Remove(this.m_videoLossChanged, value);
+            }
+        }
+
+        public event VideoMotionChangedHandler VideoMotionChanged
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.m_videoMotionChanged = (VideoMotionChangedHandler) Delegate.Combine(this.m_videoMotionChanged, value);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.m_videoMotionChanged = (VideoMotionChangedHandler) Delegate.Remove(this.m_videoMotionChanged, value);
+            }
+        }
+
+        public unsafe VideoFormatDetection VideoFormatDetectMethod
+        {
+            get
+            {
+                PeerSDK.Peer* peer = this.m_peer;
+                if (peer == null)
+                {
+                    throw new InvalidOperationException();
+                }
+                return (VideoFormatDetection) Module1.Peer_GetVideoFormatDetection(peer);
+            }
+        }
+
+        public unsafe VideoFormat OutputVideoFormat
+        {
+            get
+            {
+                PeerSDK.Peer* peer = this.m_peer;
+                if (peer == null)
+                {
+                    throw new InvalidOperationException();
+                }
+                return (VideoFormat) Module1.Peer_GetOutputVideoFormat(peer);
+            }
+        }
+
+        public PeerChannel[] Channels
+        {
+            get
+            {
+                return this.m_channels;
+            }
+        }
+
+        public PeerRelay[] Relays
+        {
+            get
+            {
+                return this.m_relays;
+            }
+        }
+
+        public PeerSensor[] Sensors
+        {
+            get
+            {
+                return this.m_sensors;
+            }
+        }
+
+        public PeerRecorder Recorder
+        {
+            get
+            {
+                return this.m_recorder;
+            }
+        }
+
+        public PeerScheduler Scheduler
+        {
+            get
+            {
+                return this.m_scheduler;
+            }
+        }
+    }
+
+    public enum PushNotificationDevice
+    {
+        Unknown,
+        iOS,
+        Android
+    }
+
+    public delegate void RecordStatusChangedHandler(object sender, RecordStatusChangedEventArgs e);
+
+    public enum Recording
+    {
+        None,
+        Regular,
+        Event
+    }
+
+    public enum RelayPole
+    {
+        Legacy,
+        Auto,
+        NO,
+        NC
+    }
+
+    public delegate void SensorTriggeredHandler(object sender, SensorTriggeredEventArgs e);
+
+    public delegate void VideoArrivedHandler(object sender, VideoArrivedEventArgs e);
+
+    public enum VideoFormat
+    {
+        None,
+        NTSC,
+        PAL,
+        _720p24,
+        _720p25,
+        _720p30,
+        _720p50,
+        _720p60,
+        _1080i50,
+        _1080i60,
+        _1080p24,
+        _1080p25,
+        _1080p30,
+        _1080p50,
+        _1080p60
+    }
+
+    public enum VideoFormatDetection
+    {
+        Auto,
+        FixedNTSC,
+        FixedPAL,
+        DIP
+    }
+
+    public delegate void VideoLossChangedHandler(object sender, VideoLossChangedEventArgs e);
+
+    public delegate void VideoMotionChangedHandler(object sender, VideoMotionChangedEventArgs e);
+
+    public enum VideoType
+    {
+        None,
+        H264_IFrame,
+        H264_PFrame,
+        H265_IFrame = 11,
+        H265_PFrame = 12
+    }
+}
+
+namespace CrtImplementationDetails
+{
+    using System;
+    using System.Collections;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.ConstrainedExecution;
+    using System.Runtime.Serialization;
+    using System.Security;
+    using System.Threading;
+
+    [Serializable]
+    internal class OpenMPWithMultipleAppdomainsException : Exception
+    {
+        public OpenMPWithMultipleAppdomainsException()
+        {
+        }
+
+        protected OpenMPWithMultipleAppdomainsException(SerializationInfo info, StreamingContext context) : base(info, context)
+        {
+        }
+    }
+
+    internal class ModuleUninitializer : Stack
+    {
+        internal static ModuleUninitializer _ModuleUninitializer;
+        private static object @lock;
+
+        [SecuritySafeCritical]
+        private ModuleUninitializer()
+        {
+            EventHandler handler = new EventHandler(this.SingletonDomainUnload);
+            AppDomain.CurrentDomain.DomainUnload += handler;
+            AppDomain.CurrentDomain.ProcessExit += handler;
+        }
+
+        [SecuritySafeCritical]
+        internal void AddHandler(EventHandler handler)
+        {
+            bool flag = false;
+            RuntimeHelpers.PrepareConstrainedRegions();
+            try
+            {
+                RuntimeHelpers.PrepareConstrainedRegions();
+                Monitor.Enter(@lock, ref flag);
+                RuntimeHelpers.PrepareDelegate(handler);
+                this.Push(handler);
+            }
+            finally
+            {
+                if (flag)
+                {
+                    Monitor.Exit(@lock);
+                }
+            }
+        }
+
+        [SecurityCritical, PrePrepareMethod]
+        private void SingletonDomainUnload(object source, EventArgs arguments)
+        {
+            bool flag = false;
+            RuntimeHelpers.PrepareConstrainedRegions();
+            try
+            {
+                RuntimeHelpers.PrepareConstrainedRegions();
+                Monitor.Enter(@lock, ref flag);
+                IEnumerator enumerator = this.GetEnumerator();
+                try
+                {
+                    while (enumerator.MoveNext())
+                    {
+                        ((EventHandler)enumerator.Current)(source, arguments);
+                    }
+                }
+                finally
+                {
+                    IDisposable disposable = enumerator as IDisposable;
+                    if (disposable != null)
+                    {
+                        disposable.Dispose();
+                    }
+                }
+            }
+            finally
+            {
+                if (flag)
+                {
+                    Monitor.Exit(@lock);
+                }
+            }
+        }
+
+        [SecurityCritical]
+        static ModuleUninitializer()
+        {
+            @lock = new object();
+            _ModuleUninitializer = new ModuleUninitializer();
+        }
+    }
+}
+
+[System.Runtime.CompilerServices.NativeCppClass, System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size=4)]
+internal struct DelegateBase
+{
+    [System.Runtime.CompilerServices.SpecialName]
+    public unsafe static void CopyConstruct(DelegateBase* destination, DelegateBase* source)
+    {
+        Module1.DelegateBase_Copy(destination, source);
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public unsafe static void Destruct(DelegateBase* value)
+    {
+        Module1.DelegateBase_Destroy(value);
+    }
+}
+
+[System.Runtime.CompilerServices.NativeCppClass, System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size=4)]
+internal struct NativeObject
+{
+    [System.Runtime.CompilerServices.SpecialName]
+    public unsafe static void CopyConstruct(NativeObject* destination, NativeObject* source)
+    {
+        Module1.NativeObject_Copy(destination, source);
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public unsafe static void Destruct(NativeObject* value)
+    {
+        Module1.NativeObject_Destroy(value);
+    }
+}
