@@ -34,6 +34,7 @@ namespace PeerSDK.Wrapper
     using System.Security;
     using System.Security.Permissions;
     using System.Threading;
+    using DateTime = System.DateTime;
 
     public sealed class IrfAudioFrame
     {
@@ -134,11 +135,30 @@ namespace PeerSDK.Wrapper
             this.Open(path);
         }
 
+        public unsafe void Open(string path)
+        {
+            PeerSDK.IrfFile* file = Module1.IrfFile_Construct((PeerSDK.IrfFile*) Module1.New((uint) sizeof(PeerSDK.IrfFile)));
+            PeerSDK.String nativePath;
+            PeerSDK.PeerResult result;
+            Module1.IrfFile_Open(file, &result, Module1.ToSTRING(&nativePath, path));
+            Module1.String_Destroy(&nativePath);
+            try
+            {
+                Module1.ThrowIfFailed(&result);
+            }
+            catch
+            {
+                Module1.DestroyIrfFile(file, 1);
+                throw;
+            }
+            this.m_file = file;
+        }
+
         public unsafe int AudioCount
         {
             get
             {
-                return Module1.IrfFile_GetAudioCount(this.m_file);
+                return Module1.IrfFile_AudioChannelCount(this.m_file);
             }
         }
 
@@ -154,7 +174,7 @@ namespace PeerSDK.Wrapper
         {
             get
             {
-                return Module1.IrfFile_GetVideoCount(this.m_file);
+                return Module1.IrfFile_VideoChannelCount(this.m_file);
             }
         }
     }
@@ -301,12 +321,77 @@ namespace PeerSDK.Wrapper
         private RecordStatusChangedHandler m_recordStatusChanged;
         private SensorTriggeredHandler m_sensorTriggered;
 
+        public unsafe Peer()
+        {
+            this.m_peer = Module1.Peer_Construct((PeerSDK.Peer*) Module1.New((uint) sizeof(PeerSDK.Peer)));
+            this.m_delegate = (Peer_Delegate*) Module1.New((uint) sizeof(Peer_Delegate));
+            Module1.CreatePeerRoot((d*) this.m_delegate, this);
+        }
+
+        private void DisposeManaged()
+        {
+            this.FinalizeNative();
+        }
+
+        public unsafe void Connect(string address, int port, string username, string password, string option, bool enabled)
+        {
+            PeerSDK.String nativeAddress, nativeUsername, nativePassword, nativeOption;
+            PeerSDK.PeerResult result;
+            Module1.Peer_Connect(this.m_peer, &result, Module1.ToSTRING(&nativeAddress, address), port, Module1.ToSTRING(&nativeUsername, username),
+                Module1.ToSTRING(&nativePassword, password), Module1.ToSTRING(&nativeOption, option), enabled);
+            Module1.String_Destroy(&nativeAddress);
+            Module1.String_Destroy(&nativeUsername);
+            Module1.String_Destroy(&nativePassword);
+            Module1.String_Destroy(&nativeOption);
+            Module1.ThrowIfFailed(&result);
+            PeerSDK.ChannelCollection* channels = Module1.Peer_Channels(this.m_peer);
+            this.m_channels = new PeerChannel[Module1.ChannelCollection_Count(channels)];
+            for (int i = 0; i < this.m_channels.Length; i++)
+            {
+                this.m_channels[i] = new PeerChannel(Module1.ChannelCollection_Item(channels, i));
+            }
+            PeerSDK.RelayCollection* relays = Module1.Peer_Relays(this.m_peer);
+            this.m_relays = new PeerRelay[Module1.RelayCollection_Count(relays)];
+            for (int i = 0; i < this.m_relays.Length; i++)
+            {
+                this.m_relays[i] = new PeerRelay(Module1.RelayCollection_Item(relays, i));
+            }
+            PeerSDK.SensorCollection* sensors = Module1.Peer_Sensors(this.m_peer);
+            this.m_sensors = new PeerSensor[Module1.SensorCollection_Count(sensors)];
+            for (int i = 0; i < this.m_sensors.Length; i++)
+            {
+                this.m_sensors[i] = new PeerSensor(Module1.SensorCollection_Item(sensors, i));
+            }
+            this.m_recorder = new PeerRecorder(Module1.Peer_Recorder(this.m_peer));
+            this.m_scheduler = new PeerScheduler(Module1.Peer_Scheduler(this.m_peer));
+            // Subscribed once the channels and sensors are held: the events' arguments index into them.
+            Module1.Event_Subscribe(Module1.Peer_ErrorOccurred(this.m_peer), (delegate* unmanaged<void*, PeerSDK.ErrorOccurredEventArgs*, void>) &Module1.OnPeerErrorOccurred, this.m_delegate);
+            Module1.Event_Subscribe(Module1.Peer_VideoLossChanged(this.m_peer), (delegate* unmanaged<void*, PeerSDK.VideoLossChangedEventArgs*, void>) &Module1.OnVideoLossChanged, this.m_delegate);
+            Module1.Event_Subscribe(Module1.Peer_VideoMotionChanged(this.m_peer), (delegate* unmanaged<void*, PeerSDK.VideoMotionChangedEventArgs*, void>) &Module1.OnVideoMotionChanged, this.m_delegate);
+            Module1.Event_Subscribe(Module1.Peer_SensorTriggered(this.m_peer), (delegate* unmanaged<void*, PeerSDK.SensorTriggeredEventArgs*, void>) &Module1.OnSensorTriggered, this.m_delegate);
+            Module1.Event_Subscribe(Module1.Peer_RecordStatusChanged(this.m_peer), (delegate* unmanaged<void*, PeerSDK.RecordStatusChangedEventArgs*, void>) &Module1.OnRecordStatusChanged, this.m_delegate);
+        }
+
+        public unsafe PeerStream CreateRecordedStream(DateTime from, DateTime to)
+        {
+            PeerSDK.DateTime nativeFrom, nativeTo;
+            PeerSDK.PeerStream* stream = null;
+            PeerSDK.PeerResult result;
+            Module1.DateTime_Construct(&nativeFrom, from.Year, from.Month, from.Day, from.Hour, from.Minute, from.Second, this.m_peer);
+            Module1.DateTime_Construct(&nativeTo, to.Year, to.Month, to.Day, to.Hour, to.Minute, to.Second, this.m_peer);
+            Module1.Peer_Playback(this.m_peer, &result, &nativeFrom, &nativeTo, &stream);
+            Module1.DateTime_Destroy(&nativeFrom);
+            Module1.DateTime_Destroy(&nativeTo);
+            Module1.ThrowIfFailed(&result);
+            return new PeerStream(this.m_peer, stream);
+        }
+
         private unsafe void FinalizeNative()
         {
             Peer_Delegate* _delegate = this.m_delegate;
             if (_delegate != null)
             {
-                Module1.PeerDelegate_Release(_delegate);
+                Module1.ReleasePeerDelegate(_delegate);
             }
             PeerSDK.Peer* peer = this.m_peer;
             if (peer != null)
@@ -530,7 +615,7 @@ namespace PeerSDK.Wrapper
                 {
                     throw new InvalidOperationException();
                 }
-                return (VideoFormatDetection) Module1.Peer_GetVideoFormatDetection(peer);
+                return (VideoFormatDetection) Module1.Peer_VideoFormatDetection(peer);
             }
         }
 
@@ -543,7 +628,7 @@ namespace PeerSDK.Wrapper
                 {
                     throw new InvalidOperationException();
                 }
-                return (VideoFormat) Module1.Peer_GetOutputVideoFormat(peer);
+                return (VideoFormat) Module1.Peer_VideoFormat(peer);
             }
         }
 

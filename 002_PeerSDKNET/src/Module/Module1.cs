@@ -12,6 +12,8 @@ using System.Threading;
 using System.Diagnostics;
 using System.Xml.Schema;
 using System.Xml.XPath;
+using PeerSDK.Wrapper;
+using b = CrtImplementationDetails;
 
 [assembly: AssemblyVersion("0.0.0.0")]
 
@@ -55,1120 +57,1114 @@ internal partial class Module1
 	public unsafe static extern void* EncodePointer(void* Ptr);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern byte* AudioArgs_Data(PeerSDK.AudioArrivedEventArgs* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int AudioArgs_Length(PeerSDK.AudioArrivedEventArgs* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern void DateTime_Destroy(PeerSDK.DateTime* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.DateTime* AudioArgs_Time(PeerSDK.AudioArrivedEventArgs* p0, PeerSDK.DateTime* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int DateTime_Second(PeerSDK.DateTime* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int DateTime_Minute(PeerSDK.DateTime* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int DateTime_Hour(PeerSDK.DateTime* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int DateTime_Day(PeerSDK.DateTime* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int DateTime_Month(PeerSDK.DateTime* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int DateTime_Year(PeerSDK.DateTime* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern long AudioArgs_Timestamp(PeerSDK.AudioArrivedEventArgs* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int AudioArgs_Channel(PeerSDK.AudioArrivedEventArgs* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern AudioType AudioArgs_Type(PeerSDK.AudioArrivedEventArgs* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool ChannelScheme_IsNormalEnabled(PeerSDK.ChannelScheme* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int ChannelScheme_NormalQuality(PeerSDK.ChannelScheme* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int ChannelScheme_NormalBitrate(PeerSDK.ChannelScheme* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern double ChannelScheme_NormalFrameRate(PeerSDK.ChannelScheme* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int ChannelScheme_NormalKeyFrameInterval(PeerSDK.ChannelScheme* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.Resolution* ChannelScheme_NormalResolution(PeerSDK.ChannelScheme* p0, PeerSDK.Resolution* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* ChannelScheme_DisableNormal(PeerSDK.ChannelScheme* p0, PeerSDK.PeerResult* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* ChannelScheme_SetNormal(PeerSDK.ChannelScheme* p0, PeerSDK.PeerResult* p1, PeerSDK.Resolution* p2, int p3, double p4, int p5, int p6, [MarshalAs(UnmanagedType.U1)] bool p7);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool ChannelScheme_IsEventEnabled(PeerSDK.ChannelScheme* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool ChannelScheme_IsEventAudioEnabled(PeerSDK.ChannelScheme* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern double ChannelScheme_EventFrameRate(PeerSDK.ChannelScheme* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int ChannelScheme_EventQuality(PeerSDK.ChannelScheme* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.Resolution* ChannelScheme_EventResolution(PeerSDK.ChannelScheme* p0, PeerSDK.Resolution* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* ChannelScheme_DisableEvent(PeerSDK.ChannelScheme* p0, PeerSDK.PeerResult* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool PeerResult_Succeeded(PeerSDK.PeerResult* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern void PeerResult_Destroy(PeerSDK.PeerResult* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern void Resolution_Destroy(PeerSDK.Resolution* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.Resolution* Resolution_Copy(PeerSDK.Resolution* p0, PeerSDK.Resolution* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* ChannelScheme_SetEvent(PeerSDK.ChannelScheme* p0, PeerSDK.PeerResult* p1, PeerSDK.Resolution* p2, int p3, double p4, [MarshalAs(UnmanagedType.U1)] bool p5);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool ChannelScheme_IsAudioEnabled(PeerSDK.ChannelScheme* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern void ChannelScheme_Destroy(PeerSDK.ChannelScheme* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.ChannelScheme* ChannelScheme_Copy(PeerSDK.ChannelScheme* p0, PeerSDK.ChannelScheme* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("PeerSDK", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern void delete(void* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal unsafe static extern void* @new(uint p0);
+	[DllImport("PeerSDK", EntryPoint = "new", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	internal unsafe static extern void* New(uint p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern byte* IrfAudioFrame_Data(PeerSDK.IrfAudioFrame* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int IrfAudioFrame_Length(PeerSDK.IrfAudioFrame* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.DateTime* IrfAudioFrame_Time(PeerSDK.IrfAudioFrame* p0, PeerSDK.DateTime* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern long IrfAudioFrame_Timestamp(PeerSDK.IrfAudioFrame* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int IrfAudioFrame_Channel(PeerSDK.IrfAudioFrame* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern AudioType IrfAudioFrame_Type(PeerSDK.IrfAudioFrame* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.String* StringList_Item(PeerSDK.StringList* p0, PeerSDK.String* p1, int p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern char* String_Chars(PeerSDK.String* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int StringList_Count(PeerSDK.StringList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern void StringList_Destroy(PeerSDK.StringList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.StringList* IrfFile_ChannelNames(PeerSDK.IrfFile* p0, PeerSDK.StringList* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int IrfFile_ChannelCount(PeerSDK.IrfFile* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int IrfFile_AudioChannelCount(PeerSDK.IrfFile* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int IrfFile_VideoChannelCount(PeerSDK.IrfFile* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* IrfFile_ReadAudioFrame(PeerSDK.IrfFile* p0, PeerSDK.PeerResult* p1, PeerSDK.IrfAudioFrame* p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern void IrfAudioFrame_Destroy(PeerSDK.IrfAudioFrame* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.IrfAudioFrame* IrfAudioFrame_Construct(PeerSDK.IrfAudioFrame* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* IrfFile_ReadVideoFrame(PeerSDK.IrfFile* p0, PeerSDK.PeerResult* p1, PeerSDK.IrfVideoFrame* p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern void IrfVideoFrame_Destroy(PeerSDK.IrfVideoFrame* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.IrfVideoFrame* IrfVideoFrame_Construct(PeerSDK.IrfVideoFrame* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* IrfFile_NextFrameType(PeerSDK.IrfFile* p0, PeerSDK.PeerResult* p1, PeerSDK.IrfFrameType* p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* IrfFile_Close(PeerSDK.IrfFile* p0, PeerSDK.PeerResult* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK", EntryPoint = "String_ConstructA")]
 	internal unsafe static extern PeerSDK.String* String_Construct(PeerSDK.String* p0, sbyte* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK", EntryPoint = "String_ConstructW")]
 	internal unsafe static extern PeerSDK.String* String_Construct(PeerSDK.String* p0, char* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern void String_Destroy(PeerSDK.String* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* IrfFile_Open(PeerSDK.IrfFile* p0, PeerSDK.PeerResult* p1, PeerSDK.String* p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.IrfFile* IrfFile_Construct(PeerSDK.IrfFile* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern void IrfFile_Destroy(PeerSDK.IrfFile* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern byte* IrfVideoFrame_Data(PeerSDK.IrfVideoFrame* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int IrfVideoFrame_Length(PeerSDK.IrfVideoFrame* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int IrfVideoFrame_Width(PeerSDK.IrfVideoFrame* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int IrfVideoFrame_Height(PeerSDK.IrfVideoFrame* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.DateTime* IrfVideoFrame_Time(PeerSDK.IrfVideoFrame* p0, PeerSDK.DateTime* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern long IrfVideoFrame_Timestamp(PeerSDK.IrfVideoFrame* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int IrfVideoFrame_Channel(PeerSDK.IrfVideoFrame* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern VideoType IrfVideoFrame_Type(PeerSDK.IrfVideoFrame* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool PeerSensor_IsEnabled(PeerSDK.PeerSensor* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern Polarity PeerSensor_Polarity(PeerSDK.PeerSensor* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool PeerSensor_IsTriggered(PeerSDK.PeerSensor* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int PeerSensor_Id(PeerSDK.PeerSensor* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int ProgressArgs_Progress(PeerSDK.ProgressChangedEventArgs* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool CompletedArgs_Succeeded(PeerSDK.CompletedEventArgs* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* ErrorArgs_Result(PeerSDK.ErrorOccurredEventArgs* p0, PeerSDK.PeerResult* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool PeerAudio_IsAvailable(PeerSDK.PeerAudio* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.String* PeerChannel_Name(PeerSDK.PeerChannel* p0, PeerSDK.String* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern double PeerVideo_Brightness(PeerSDK.PeerVideo* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* PeerVideo_SetBrightness(PeerSDK.PeerVideo* p0, PeerSDK.PeerResult* p1, double p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int PeerChannel_Id(PeerSDK.PeerChannel* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerAudio* PeerChannel_Audio(PeerSDK.PeerChannel* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerVideo* PeerChannel_Video(PeerSDK.PeerChannel* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.SensorTriggeredEvent* Peer_SensorTriggered(PeerSDK.Peer* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.RecordStatusChangedEvent* Peer_RecordStatusChanged(PeerSDK.Peer* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.VideoMotionChangedEvent* Peer_VideoMotionChanged(PeerSDK.Peer* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.VideoLossChangedEvent* Peer_VideoLossChanged(PeerSDK.Peer* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.ErrorOccurredEvent* Peer_ErrorOccurred(PeerSDK.Peer* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.String* Peer_Model(PeerSDK.Peer* p0, PeerSDK.String* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.String* Peer_Firmware(PeerSDK.Peer* p0, PeerSDK.String* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern byte* Memory_Data(PeerSDK.Memory* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int Memory_Length(PeerSDK.Memory* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern void Memory_Destroy(PeerSDK.Memory* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.Memory* Peer_Snapshot(PeerSDK.Peer* p0, PeerSDK.Memory* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern VideoFormat Peer_VideoFormat(PeerSDK.Peer* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern VideoFormatDetection Peer_VideoFormatDetection(PeerSDK.Peer* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.String* Peer_SerialNumber(PeerSDK.Peer* p0, PeerSDK.String* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Peer_Logout(PeerSDK.Peer* p0, PeerSDK.PeerResult* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Peer_SendData(PeerSDK.Peer* p0, PeerSDK.PeerResult* p1, void* p2, int p3);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Peer_KeepAlive(PeerSDK.Peer* p0, PeerSDK.PeerResult* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Peer_IsOnline(PeerSDK.Peer* p0, PeerSDK.PeerResult* p1, bool* p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Peer_IsPushRegistered(PeerSDK.Peer* p0, PeerSDK.PeerResult* p1, PushNotificationDevice p2, PeerSDK.String* p3, bool* p4);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Peer_RegisterPush(PeerSDK.Peer* p0, PeerSDK.PeerResult* p1, PushNotificationDevice p2, PeerSDK.String* p3);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Peer_UnregisterPush(PeerSDK.Peer* p0, PeerSDK.PeerResult* p1, PushNotificationDevice p2, PeerSDK.String* p3);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Peer_IsPushSupported(PeerSDK.Peer* p0, PeerSDK.PeerResult* p1, PushNotificationDevice p2, bool* p3);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Peer_IsPushEnabled(PeerSDK.Peer* p0, PeerSDK.PeerResult* p1, bool* p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Peer_SetVideoFormatDetection(PeerSDK.Peer* p0, PeerSDK.PeerResult* p1, VideoFormatDetection p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Peer_IsVideoFormatDetectionSupported(PeerSDK.Peer* p0, PeerSDK.PeerResult* p1, VideoFormatDetection p2, bool* p3);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Peer_Reboot(PeerSDK.Peer* p0, PeerSDK.PeerResult* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerHDD* HDDList_Item(PeerSDK.PeerHDDList* p0, int p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int HDDList_Count(PeerSDK.PeerHDDList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Peer_GetHDDs(PeerSDK.Peer* p0, PeerSDK.PeerResult* p1, PeerSDK.PeerHDDList* p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern void HDDList_Destroy(PeerSDK.PeerHDDList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerHDDList* HDDList_Construct(PeerSDK.PeerHDDList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerLog* LogList_Item(PeerSDK.PeerLogList* p0, int p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int LogList_Count(PeerSDK.PeerLogList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Peer_GetLogs(PeerSDK.Peer* p0, PeerSDK.PeerResult* p1, PeerSDK.PeerLogList* p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern void LogList_Destroy(PeerSDK.PeerLogList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerLogList* LogList_Construct(PeerSDK.PeerLogList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Peer_GetRecordList(PeerSDK.Peer* p0, PeerSDK.PeerResult* p1, PeerSDK.PeerRecordList** p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK", EntryPoint = "Peer_PlaybackRange")]
 	internal unsafe static extern PeerSDK.PeerResult* Peer_Playback(PeerSDK.Peer* p0, PeerSDK.PeerResult* p1, PeerSDK.DateTime* p2, PeerSDK.DateTime* p3, PeerSDK.PeerStream** p4);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.DateTime* DateTime_Construct(PeerSDK.DateTime* p0, int p1, int p2, int p3, int p4, int p5, int p6, PeerSDK.Peer* p7);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Peer_Playback(PeerSDK.Peer* p0, PeerSDK.PeerResult* p1, PeerSDK.DateTime* p2, PeerSDK.PeerStream** p3);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Peer_Live(PeerSDK.Peer* p0, PeerSDK.PeerResult* p1, PeerSDK.PeerStream** p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerScheduler* Peer_Scheduler(PeerSDK.Peer* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerRecorder* Peer_Recorder(PeerSDK.Peer* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerSensor* SensorCollection_Item(PeerSDK.SensorCollection* p0, int p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.SensorCollection* Peer_Sensors(PeerSDK.Peer* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int SensorCollection_Count(PeerSDK.SensorCollection* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerRelay* RelayCollection_Item(PeerSDK.RelayCollection* p0, int p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.RelayCollection* Peer_Relays(PeerSDK.Peer* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int RelayCollection_Count(PeerSDK.RelayCollection* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerChannel* ChannelCollection_Item(PeerSDK.ChannelCollection* p0, int p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.ChannelCollection* Peer_Channels(PeerSDK.Peer* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int ChannelCollection_Count(PeerSDK.ChannelCollection* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Peer_Connect(PeerSDK.Peer* p0, PeerSDK.PeerResult* p1, PeerSDK.String* p2, int p3, PeerSDK.String* p4, PeerSDK.String* p5, PeerSDK.String* p6, [MarshalAs(UnmanagedType.U1)] bool p7);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.Peer* Peer_Construct(PeerSDK.Peer* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern void Peer_Destroy(PeerSDK.Peer* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* PeerResult_Construct(PeerSDK.PeerResult* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* PeerResult_ConstructDefault(PeerSDK.PeerResult* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.String* PeerResult_Message(PeerSDK.PeerResult* p0, PeerSDK.String* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern long PeerHDD_TotalSize(PeerSDK.PeerHDD* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern long PeerHDD_FreeSize(PeerSDK.PeerHDD* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int PeerLog_Channel(PeerSDK.PeerLog* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool PeerLog_IsStart(PeerSDK.PeerLog* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool PeerLog_IsRemote(PeerSDK.PeerLog* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern LogType PeerLog_Type(PeerSDK.PeerLog* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.DateTime* PeerLog_Time(PeerSDK.PeerLog* p0, PeerSDK.DateTime* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK", EntryPoint = "PeerPTZ_IsSupported")]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool PeerPTZ_IsSupported(PeerSDK.PeerPTZ* p0);
+	internal unsafe static extern bool PeerPTZ_Enabled(PeerSDK.PeerPTZ* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
-	internal unsafe static extern int IntList_Item(PeerSDK.IntList* p0, int p1);
+	[DllImport("PeerSDK", EntryPoint = "IntList_Item")]
+	internal unsafe static extern int IndexList_Element(PeerSDK.IntList* p0, int p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
-	internal unsafe static extern int IntList_Count(PeerSDK.IntList* p0);
+	[DllImport("PeerSDK", EntryPoint = "IntList_Count")]
+	internal unsafe static extern int IndexList_Count(PeerSDK.IntList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern void IntList_Destroy(PeerSDK.IntList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.IntList* PeerPTZ_Presets(PeerSDK.PeerPTZ* p0, PeerSDK.IntList* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool PeerPTZ_CanPan(PeerSDK.PeerPTZ* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool PeerPTZ_CanTilt(PeerSDK.PeerPTZ* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool PeerPTZ_CanZoom(PeerSDK.PeerPTZ* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool PeerPTZ_CanFocus(PeerSDK.PeerPTZ* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool PeerPTZ_CanIris(PeerSDK.PeerPTZ* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool PeerPTZ_CanAutoPan(PeerSDK.PeerPTZ* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* PeerPTZ_GotoPreset(PeerSDK.PeerPTZ* p0, PeerSDK.PeerResult* p1, int p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* PeerPTZ_SetPreset(PeerSDK.PeerPTZ* p0, PeerSDK.PeerResult* p1, int p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* PeerPTZ_Reset(PeerSDK.PeerPTZ* p0, PeerSDK.PeerResult* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* PeerPTZ_AutoPan(PeerSDK.PeerPTZ* p0, PeerSDK.PeerResult* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* PeerPTZ_Pan(PeerSDK.PeerPTZ* p0, PeerSDK.PeerResult* p1, double p2, [MarshalAs(UnmanagedType.U1)] bool p3);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* PeerPTZ_Tilt(PeerSDK.PeerPTZ* p0, PeerSDK.PeerResult* p1, double p2, [MarshalAs(UnmanagedType.U1)] bool p3);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* PeerPTZ_Zoom(PeerSDK.PeerPTZ* p0, PeerSDK.PeerResult* p1, double p2, [MarshalAs(UnmanagedType.U1)] bool p3);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* PeerPTZ_Move(PeerSDK.PeerPTZ* p0, PeerSDK.PeerResult* p1, double p2, double p3, [MarshalAs(UnmanagedType.U1)] bool p4);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* PeerPTZ_Stop(PeerSDK.PeerPTZ* p0, PeerSDK.PeerResult* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.DateTime* TimeRange_Start(PeerSDK.TimeRange* p0, PeerSDK.DateTime* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int TimeRangeList_Count(PeerSDK.TimeRangeList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* RecordList_GetMinuteSpans(PeerSDK.PeerRecordList* p0, PeerSDK.PeerResult* p1, int p2, int p3, int p4, int p5, int p6, PeerSDK.TimeSpanList* p7);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* RecordList_GetHourSpans(PeerSDK.PeerRecordList* p0, PeerSDK.PeerResult* p1, int p2, int p3, int p4, int p5, PeerSDK.TimeSpanList* p6);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.TimeSpan* TimeSpanList_Item(PeerSDK.TimeSpanList* p0, int p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int TimeSpan_Minute(PeerSDK.TimeSpan* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int TimeSpan_Hour(PeerSDK.TimeSpan* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int TimeSpanList_Count(PeerSDK.TimeSpanList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* RecordList_GetDaySpans(PeerSDK.PeerRecordList* p0, PeerSDK.PeerResult* p1, int p2, int p3, int p4, PeerSDK.TimeSpanList* p5);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern void TimeSpanList_Destroy(PeerSDK.TimeSpanList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.TimeSpanList* TimeSpanList_Construct(PeerSDK.TimeSpanList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* RecordList_GetDays(PeerSDK.PeerRecordList* p0, PeerSDK.PeerResult* p1, int p2, int p3, PeerSDK.IntList* p4);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.IntList* IntList_Construct(PeerSDK.IntList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.TimeRange* TimeRangeList_Item(PeerSDK.TimeRangeList* p0, int p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.DateTime* TimeRange_End(PeerSDK.TimeRange* p0, PeerSDK.DateTime* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern long DateTime_Ticks(PeerSDK.DateTime* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* RecordList_GetTimeRanges(PeerSDK.PeerRecordList* p0, PeerSDK.PeerResult* p1, PeerSDK.TimeRangeList* p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern void TimeRangeList_Destroy(PeerSDK.TimeRangeList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.TimeRangeList* TimeRangeList_Construct(PeerSDK.TimeRangeList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* RecordList_Refresh(PeerSDK.PeerRecordList* p0, PeerSDK.PeerResult* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Recorder_SetScheme(PeerSDK.PeerRecorder* p0, PeerSDK.PeerResult* p1, PeerSDK.RecordScheme* p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern void RecordScheme_Destroy(PeerSDK.RecordScheme* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.RecordScheme* Recorder_GetScheme(PeerSDK.PeerRecorder* p0, PeerSDK.RecordScheme* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Recorder_SetRecording(PeerSDK.PeerRecorder* p0, PeerSDK.PeerResult* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool Recorder_IsRecording(PeerSDK.PeerRecorder* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern Recording RecordingList_Item(PeerSDK.RecordingList* p0, int p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int RecordingList_Count(PeerSDK.RecordingList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern void RecordingList_Destroy(PeerSDK.RecordingList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.RecordingList* Recorder_Recordings(PeerSDK.PeerRecorder* p0, PeerSDK.RecordingList* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.Resolution* ResolutionList_Item(PeerSDK.ResolutionList* p0, int p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int ResolutionList_Count(PeerSDK.ResolutionList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Recorder_SupportedResolutions(PeerSDK.PeerRecorder* p0, PeerSDK.PeerResult* p1, int p2, int p3, PeerSDK.ResolutionList* p4);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern void ResolutionList_Destroy(PeerSDK.ResolutionList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.ResolutionList* ResolutionList_Construct(PeerSDK.ResolutionList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* PeerRelay_SetPole(PeerSDK.PeerRelay* p0, PeerSDK.PeerResult* p1, RelayPole p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern RelayPole PeerRelay_Pole(PeerSDK.PeerRelay* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* PeerRelay_Trigger(PeerSDK.PeerRelay* p0, PeerSDK.PeerResult* p1, int p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool Scheduler_IsEnabled(PeerSDK.PeerScheduler* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.CompletedEvent* Stream_Completed(PeerSDK.PeerStream* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.ProgressChangedEvent* Stream_ProgressChanged(PeerSDK.PeerStream* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.AudioArrivedEvent* Stream_AudioArrived(PeerSDK.PeerStream* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.VideoArrivedEvent* Stream_VideoArrived(PeerSDK.PeerStream* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.ErrorOccurredEvent* Stream_ErrorOccurred(PeerSDK.PeerStream* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern long Stream_Position(PeerSDK.PeerStream* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Stream_SetPosition(PeerSDK.PeerStream* p0, PeerSDK.PeerResult* p1, long p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern long Stream_Length(PeerSDK.PeerStream* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Stream_SetSpeed(PeerSDK.PeerStream* p0, PeerSDK.PeerResult* p1, double p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern double Stream_Speed(PeerSDK.PeerStream* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool Stream_IsPaused(PeerSDK.PeerStream* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Stream_SetChannelMask(PeerSDK.PeerStream* p0, PeerSDK.PeerResult* p1, int p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int Stream_ChannelMask(PeerSDK.PeerStream* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int Stream_AudioChannel(PeerSDK.PeerStream* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Stream_CurrentTime(PeerSDK.PeerStream* p0, PeerSDK.PeerResult* p1, long* p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Stream_SeekTime(PeerSDK.PeerStream* p0, PeerSDK.PeerResult* p1, PeerSDK.DateTime* p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Stream_Play(PeerSDK.PeerStream* p0, PeerSDK.PeerResult* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Stream_Pause(PeerSDK.PeerStream* p0, PeerSDK.PeerResult* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Stream_Resume(PeerSDK.PeerStream* p0, PeerSDK.PeerResult* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Stream_Backup(PeerSDK.PeerStream* p0, PeerSDK.PeerResult* p1, uint p2, uint p3);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Stream_Stop(PeerSDK.PeerStream* p0, PeerSDK.PeerResult* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* Stream_Close(PeerSDK.PeerStream* p0, PeerSDK.PeerResult* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* PeerVideo_SetContrast(PeerSDK.PeerVideo* p0, PeerSDK.PeerResult* p1, double p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern double PeerVideo_Contrast(PeerSDK.PeerVideo* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* PeerVideo_SetSaturation(PeerSDK.PeerVideo* p0, PeerSDK.PeerResult* p1, double p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern double PeerVideo_Saturation(PeerSDK.PeerVideo* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* PeerVideo_SetHue(PeerSDK.PeerVideo* p0, PeerSDK.PeerResult* p1, double p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern double PeerVideo_Hue(PeerSDK.PeerVideo* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerResult* PeerVideo_SetSharpness(PeerSDK.PeerVideo* p0, PeerSDK.PeerResult* p1, double p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern double PeerVideo_Sharpness(PeerSDK.PeerVideo* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern VideoFormat PeerVideo_Format(PeerSDK.PeerVideo* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool PeerVideo_IsLost(PeerSDK.PeerVideo* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool PeerVideo_HasMotion(PeerSDK.PeerVideo* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.PeerPTZ* PeerVideo_PTZ(PeerSDK.PeerVideo* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.ChannelScheme* ChannelSchemeList_Item(PeerSDK.ChannelSchemeList* p0, PeerSDK.ChannelScheme* p1, int p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern void ChannelSchemeList_Destroy(PeerSDK.ChannelSchemeList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.ChannelSchemeList* RecordScheme_ChannelSchemes(PeerSDK.RecordScheme* p0, PeerSDK.ChannelSchemeList* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int ChannelSchemeList_Count(PeerSDK.ChannelSchemeList* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.RecordScheme* RecordScheme_Copy(PeerSDK.RecordScheme* p0, PeerSDK.RecordScheme* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int RecordStatusArgs_Status(PeerSDK.RecordStatusChangedEventArgs* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int Resolution_Width(PeerSDK.Resolution* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int Resolution_Height(PeerSDK.Resolution* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
-	internal unsafe static extern PeerSDK.IntList* SensorArgs_Triggered(PeerSDK.SensorTriggeredEventArgs* p0);
+	[DllImport("PeerSDK", EntryPoint = "SensorArgs_Triggered")]
+	internal unsafe static extern PeerSDK.IntList* SensorTriggeredEventArgs_Active(PeerSDK.SensorTriggeredEventArgs* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
-	internal unsafe static extern PeerSDK.IntList* SensorArgs_Changed(PeerSDK.SensorTriggeredEventArgs* p0);
+	[DllImport("PeerSDK", EntryPoint = "SensorArgs_Changed")]
+	internal unsafe static extern PeerSDK.IntList* SensorTriggeredEventArgs_Deactive(PeerSDK.SensorTriggeredEventArgs* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern byte* VideoArgs_Data(PeerSDK.VideoArrivedEventArgs* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int VideoArgs_Length(PeerSDK.VideoArrivedEventArgs* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int VideoArgs_Width(PeerSDK.VideoArrivedEventArgs* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int VideoArgs_Height(PeerSDK.VideoArrivedEventArgs* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern PeerSDK.DateTime* VideoArgs_Time(PeerSDK.VideoArrivedEventArgs* p0, PeerSDK.DateTime* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern long VideoArgs_Timestamp(PeerSDK.VideoArrivedEventArgs* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern int VideoArgs_Channel(PeerSDK.VideoArrivedEventArgs* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern VideoType VideoArgs_Type(PeerSDK.VideoArrivedEventArgs* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
-	internal unsafe static extern PeerSDK.IntList* VideoLossArgs_Lost(PeerSDK.VideoLossChangedEventArgs* p0);
+	[DllImport("PeerSDK", EntryPoint = "VideoLossArgs_Lost")]
+	internal unsafe static extern PeerSDK.IntList* VideoLossChangedEventArgs_Active(PeerSDK.VideoLossChangedEventArgs* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
-	internal unsafe static extern PeerSDK.IntList* VideoLossArgs_Changed(PeerSDK.VideoLossChangedEventArgs* p0);
+	[DllImport("PeerSDK", EntryPoint = "VideoLossArgs_Changed")]
+	internal unsafe static extern PeerSDK.IntList* VideoLossChangedEventArgs_Deactive(PeerSDK.VideoLossChangedEventArgs* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
-	internal unsafe static extern PeerSDK.IntList* VideoMotionArgs_Motion(PeerSDK.VideoMotionChangedEventArgs* p0);
+	[DllImport("PeerSDK", EntryPoint = "VideoMotionArgs_Motion")]
+	internal unsafe static extern PeerSDK.IntList* VideoMotionChangedEventArgs_Active(PeerSDK.VideoMotionChangedEventArgs* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
-	internal unsafe static extern PeerSDK.IntList* VideoMotionArgs_Changed(PeerSDK.VideoMotionChangedEventArgs* p0);
+	[DllImport("PeerSDK", EntryPoint = "VideoMotionArgs_Changed")]
+	internal unsafe static extern PeerSDK.IntList* VideoMotionChangedEventArgs_Deactive(PeerSDK.VideoMotionChangedEventArgs* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern void* _getFiberPtrId();
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("PeerSDK", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern void _amsg_exit(int p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+	[DllImport("PeerSDK")]
 	internal unsafe static extern void __security_init_cookie();
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("PeerSDK", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal unsafe static extern void Sleep(uint p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("PeerSDK", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern void _cexit();
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("PeerSDK", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
 	internal unsafe static DateTime ToDATETIME(PeerSDK.DateTime* time)
@@ -1221,6 +1217,7 @@ internal partial class Module1
 		FreePeerRoot((d*)e);
 	}
 
+	[UnmanagedCallersOnly]
 	internal unsafe static void OnPeerErrorOccurred(void* tag, PeerSDK.ErrorOccurredEventArgs* e)
 	{
 		if (GetPeerFromRoot((d*)tag) != null)
@@ -1229,6 +1226,7 @@ internal partial class Module1
 		}
 	}
 
+	[UnmanagedCallersOnly]
 	internal unsafe static void OnVideoLossChanged(void* tag, PeerSDK.VideoLossChangedEventArgs* e)
 	{
 		if (GetPeerFromRoot((d*)tag) != null)
@@ -1237,6 +1235,7 @@ internal partial class Module1
 		}
 	}
 
+	[UnmanagedCallersOnly]
 	internal unsafe static void OnVideoMotionChanged(void* tag, PeerSDK.VideoMotionChangedEventArgs* e)
 	{
 		if (GetPeerFromRoot((d*)tag) != null)
@@ -1245,6 +1244,7 @@ internal partial class Module1
 		}
 	}
 
+	[UnmanagedCallersOnly]
 	internal unsafe static void OnRecordStatusChanged(void* tag, PeerSDK.RecordStatusChangedEventArgs* e)
 	{
 		if (GetPeerFromRoot((d*)tag) != null)
@@ -1253,6 +1253,7 @@ internal partial class Module1
 		}
 	}
 
+	[UnmanagedCallersOnly]
 	internal unsafe static void OnSensorTriggered(void* tag, PeerSDK.SensorTriggeredEventArgs* e)
 	{
 		if (GetPeerFromRoot((d*)tag) != null)
@@ -1349,26 +1350,31 @@ internal partial class Module1
 		FreeStreamRoot((o*)e);
 	}
 
+	[UnmanagedCallersOnly]
 	internal unsafe static void OnStreamErrorOccurred(void* tag, PeerSDK.ErrorOccurredEventArgs* e)
 	{
 		GetStreamFromRoot((o*)tag).Raise_ErrorOccurred(new PeerSDK.Wrapper.ErrorOccurredEventArgs(e));
 	}
 
+	[UnmanagedCallersOnly]
 	internal unsafe static void OnStreamVideoArrived(void* tag, PeerSDK.VideoArrivedEventArgs* e)
 	{
 		GetStreamFromRoot((o*)tag).Raise_VideoArrived(new PeerSDK.Wrapper.VideoArrivedEventArgs(e));
 	}
 
+	[UnmanagedCallersOnly]
 	internal unsafe static void OnStreamAudioArrived(void* tag, PeerSDK.AudioArrivedEventArgs* e)
 	{
 		GetStreamFromRoot((o*)tag).Raise_AudioArrived(new PeerSDK.Wrapper.AudioArrivedEventArgs(e));
 	}
 
+	[UnmanagedCallersOnly]
 	internal unsafe static void OnStreamProgressChanged(void* tag, PeerSDK.ProgressChangedEventArgs* e)
 	{
 		GetStreamFromRoot((o*)tag).Raise_BackupProgressChanged(new PeerSDK.Wrapper.ProgressChangedEventArgs(e));
 	}
 
+	[UnmanagedCallersOnly]
 	internal unsafe static void OnStreamCompleted(void* tag, PeerSDK.CompletedEventArgs* e)
 	{
 		GetStreamFromRoot((o*)tag).Raise_Completed(new PeerSDK.Wrapper.CompletedEventArgs(e));

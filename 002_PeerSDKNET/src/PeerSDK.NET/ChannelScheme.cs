@@ -18,7 +18,7 @@ namespace PeerSDK.Wrapper
 			}
 			catch
 			{
-				NativeMethods.Delete(copy);
+				NativeMethods.delete(copy);
 				throw;
 			}
 		}
@@ -34,7 +34,7 @@ namespace PeerSDK.Wrapper
             if (scheme != null)
             {
                 NativeMethods.ChannelScheme_Destroy(scheme);
-                NativeMethods.Delete(scheme);
+                NativeMethods.delete(scheme);
             }
             m_scheme = null;
         }
@@ -44,7 +44,7 @@ namespace PeerSDK.Wrapper
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return NativeMethods.ChannelScheme_IsRegularRecordEnabled(m_scheme);
+                return NativeMethods.ChannelScheme_IsNormalEnabled(m_scheme);
             }
         }
 
@@ -52,7 +52,7 @@ namespace PeerSDK.Wrapper
         {
             get
             {
-                return NativeMethods.ChannelScheme_RegularFPS(m_scheme);
+                return (int)NativeMethods.ChannelScheme_NormalFrameRate(m_scheme);
             }
         }
 
@@ -60,7 +60,7 @@ namespace PeerSDK.Wrapper
         {
             get
             {
-                return NativeMethods.ChannelScheme_RegularQuality(m_scheme);
+                return NativeMethods.ChannelScheme_NormalQuality(m_scheme);
             }
         }
 
@@ -69,7 +69,7 @@ namespace PeerSDK.Wrapper
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return NativeMethods.ChannelScheme_RegularRecordAudio(m_scheme);
+                return NativeMethods.ChannelScheme_IsAudioEnabled(m_scheme);
             }
         }
 
@@ -78,7 +78,7 @@ namespace PeerSDK.Wrapper
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return NativeMethods.ChannelScheme_IsEventRecordEnabled(m_scheme);
+                return NativeMethods.ChannelScheme_IsEventEnabled(m_scheme);
             }
         }
 
@@ -86,7 +86,7 @@ namespace PeerSDK.Wrapper
         {
             get
             {
-                return NativeMethods.ChannelScheme_EventFPS(m_scheme);
+                return (int)NativeMethods.ChannelScheme_EventFrameRate(m_scheme);
             }
         }
 
@@ -119,7 +119,7 @@ namespace PeerSDK.Wrapper
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return NativeMethods.ChannelScheme_EventRecordAudio(m_scheme);
+                return NativeMethods.ChannelScheme_IsEventAudioEnabled(m_scheme);
             }
         }
 

@@ -9,7 +9,7 @@ namespace PeerSDK.Wrapper
    
         internal unsafe CompletedEventArgs(PeerSDK.CompletedEventArgs* e)
         {
-            m_isTerminated = NativeMethods.CompletedEventArgs_IsTerminated(e);
+            m_isTerminated = !NativeMethods.CompletedArgs_Succeeded(e);
         }
 
         public bool IsTerminated

@@ -6,6 +6,13 @@ namespace PeerSDK.Wrapper
     {
         PeerException m_error;
 
+        internal unsafe ErrorOccurredEventArgs(PeerSDK.ErrorOccurredEventArgs* e)
+        {
+            PeerSDK.PeerResult result;
+            m_error = new PeerException(NativeMethods.ErrorArgs_Result(e, &result));
+            NativeMethods.PeerResult_Destroy(&result);
+        }
+
         public PeerException Error
         {
             get

@@ -16,7 +16,7 @@ namespace PeerSDK.Wrapper
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return NativeMethods.PeerAudio_IsPresent(m_audio);
+                return NativeMethods.PeerAudio_IsAvailable(m_audio);
             }
         }
     }

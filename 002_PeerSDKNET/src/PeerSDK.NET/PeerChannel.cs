@@ -21,7 +21,7 @@ namespace PeerSDK.Wrapper
         {
             get
             {
-                return NativeMethods.PeerChannel_Index(m_channel);
+                return NativeMethods.PeerChannel_Id(m_channel);
             }
         }
 

@@ -6,6 +6,13 @@ namespace PeerSDK.Wrapper
     {
         string m_message;
 
+        internal unsafe PeerException(PeerSDK.PeerResult* result)
+        {
+            PeerSDK.String message;
+            m_message = new string(NativeMethods.String_Chars(NativeMethods.PeerResult_Message(result, &message)));
+            NativeMethods.String_Destroy(&message);
+        }
+
         public override string Message
         {
             get

@@ -8,8 +8,8 @@ namespace PeerSDK.Wrapper
 
 	internal unsafe PeerHDD(PeerSDK.PeerHDD* hdd)
 	{
-		m_capacity = NativeMethods.PeerHDD_Capacity(hdd);
-		m_available = NativeMethods.PeerHDD_Available(hdd);
+		m_capacity = NativeMethods.PeerHDD_TotalSize(hdd);
+		m_available = NativeMethods.PeerHDD_FreeSize(hdd);
 	}
 
 	public long Capacity

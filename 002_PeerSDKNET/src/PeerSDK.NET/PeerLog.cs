@@ -3,6 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace PeerSDK.Wrapper
 {
+    using DateTime = System.DateTime;
+
     public sealed class PeerLog
     {
         DateTime m_time;

@@ -18,6 +18,16 @@ namespace PeerSDK.Wrapper
             __Dispose();
         }
 
+        void __Dispose()
+        {
+            PeerSDK.PeerRecordList* recordList = m_recordList;
+            if (recordList != null)
+            {
+                NativeMethods.delete(recordList);
+            }
+            m_recordList = null;
+        }
+
 		[HandleProcessCorruptedStateExceptions]
 		protected void Dispose([MarshalAs(UnmanagedType.U1)] Boolean A_0)
 		{

@@ -16,7 +16,7 @@ namespace PeerSDK.Wrapper
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return NativeMethods.PeerRecorder_IsEnabled(m_recorder);
+                return NativeMethods.Recorder_IsRecording(m_recorder);
             }
         }
     }

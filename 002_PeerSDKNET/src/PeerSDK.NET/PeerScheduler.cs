@@ -16,7 +16,7 @@ namespace PeerSDK.Wrapper
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return NativeMethods.PeerScheduler_IsEnabled(m_scheduler);
+                return NativeMethods.Scheduler_IsEnabled(m_scheduler);
             }
         }
 

@@ -16,7 +16,7 @@ namespace PeerSDK.Wrapper
                 {
                     get
                     {
-                        return NativeMethods.PeerSensor_Index(m_sensor);
+                        return NativeMethods.PeerSensor_Id(m_sensor);
                     }
                 }
 
@@ -25,7 +25,7 @@ namespace PeerSDK.Wrapper
                     [return: MarshalAs(UnmanagedType.U1)]
                     get
                     {
-                        return NativeMethods.PeerSensor_Enabled(m_sensor);
+                        return NativeMethods.PeerSensor_IsEnabled(m_sensor);
                     }
                 }
 
@@ -33,7 +33,7 @@ namespace PeerSDK.Wrapper
                 {
                     get
                     {
-                        return (Polarity)NativeMethods.PeerSensor_SensorPolarity(m_sensor);
+                        return (Polarity)NativeMethods.PeerSensor_Polarity(m_sensor);
                     }
                 }
 

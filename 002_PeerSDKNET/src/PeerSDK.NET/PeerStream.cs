@@ -22,10 +22,50 @@ namespace PeerSDK.Wrapper
         ProgressChangedHandler OnBackupProgressChanged;
 
         CompletedHandler OnCompleted;
+
+        internal PeerStream(PeerSDK.Peer* peer, PeerSDK.PeerStream* stream)
+        {
+            m_peer = peer;
+            m_stream = stream;
+            m_delegate = (PeerStream_Delegate*)NativeMethods.New((uint)sizeof(PeerStream_Delegate));
+            NativeMethods.CreateStreamRoot((o*)m_delegate, this);
+            NativeMethods.Event_Subscribe(NativeMethods.Stream_ErrorOccurred(stream), (delegate* unmanaged<void*, PeerSDK.ErrorOccurredEventArgs*, void>)&NativeMethods.OnStreamErrorOccurred, m_delegate);
+            NativeMethods.Event_Subscribe(NativeMethods.Stream_VideoArrived(stream), (delegate* unmanaged<void*, PeerSDK.VideoArrivedEventArgs*, void>)&NativeMethods.OnStreamVideoArrived, m_delegate);
+            NativeMethods.Event_Subscribe(NativeMethods.Stream_AudioArrived(stream), (delegate* unmanaged<void*, PeerSDK.AudioArrivedEventArgs*, void>)&NativeMethods.OnStreamAudioArrived, m_delegate);
+            NativeMethods.Event_Subscribe(NativeMethods.Stream_ProgressChanged(stream), (delegate* unmanaged<void*, PeerSDK.ProgressChangedEventArgs*, void>)&NativeMethods.OnStreamProgressChanged, m_delegate);
+            NativeMethods.Event_Subscribe(NativeMethods.Stream_Completed(stream), (delegate* unmanaged<void*, PeerSDK.CompletedEventArgs*, void>)&NativeMethods.OnStreamCompleted, m_delegate);
+        }
     
         void DisposeCore()
         {
             __Dispose();
+        }
+
+        // Closing the native stream stops its thread before the delegate that its events call is freed.
+        void __Dispose()
+        {
+            PeerSDK.PeerStream* stream = m_stream;
+            if (stream != null)
+            {
+                PeerSDK.PeerResult result;
+                NativeMethods.PeerResult_Destroy(NativeMethods.Stream_Close(stream, &result));
+                NativeMethods.delete(stream);
+            }
+            m_stream = null;
+            PeerStream_Delegate* _delegate = m_delegate;
+            if (_delegate != null)
+            {
+                NativeMethods.ReleasePeerStreamDelegate(_delegate);
+                NativeMethods.DelegateBase_Destroy((DelegateBase*)_delegate);
+                NativeMethods.delete(_delegate);
+            }
+            m_delegate = null;
+        }
+
+        public void Start()
+        {
+            PeerSDK.PeerResult result;
+            NativeMethods.ThrowIfFailed(NativeMethods.Stream_Play(m_stream, &result));
         }
     
         public int Available
@@ -40,7 +80,12 @@ namespace PeerSDK.Wrapper
         {
 	        get
             {
-                return NativeMethods.PeerStream_Active(m_stream);
+                return NativeMethods.Stream_ChannelMask(m_stream);
+            }
+            set
+            {
+                PeerSDK.PeerResult result;
+                NativeMethods.ThrowIfFailed(NativeMethods.Stream_SetChannelMask(m_stream, &result, value));
             }
         }
 
@@ -57,7 +102,7 @@ namespace PeerSDK.Wrapper
         {
             get
             {
-                return NativeMethods.PeerStream_Speed(m_stream);
+                return NativeMethods.Stream_Speed(m_stream);
             }
         }
 

@@ -27,7 +27,7 @@ namespace PeerSDK.Wrapper
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return NativeMethods.PeerVideo_IsLoss(m_video);
+                return NativeMethods.PeerVideo_IsLost(m_video);
             }
         }
 
@@ -36,7 +36,7 @@ namespace PeerSDK.Wrapper
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return NativeMethods.PeerVideo_IsMotion(m_video);
+                return NativeMethods.PeerVideo_HasMotion(m_video);
             }
         }
 

@@ -8,7 +8,7 @@ namespace PeerSDK.Wrapper
    
         internal unsafe ProgressChangedEventArgs(PeerSDK.ProgressChangedEventArgs* e)
         {
-            m_percentage = NativeMethods.ProgressChangedEventArgs_Percentage(e);
+            m_percentage = NativeMethods.ProgressArgs_Progress(e);
         }
 
         public int Percentage

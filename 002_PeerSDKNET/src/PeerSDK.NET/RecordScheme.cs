@@ -22,7 +22,7 @@ namespace PeerSDK.Wrapper
             if (scheme != null)
             {
                 NativeMethods.RecordScheme_Destroy(scheme);
-                NativeMethods.Delete(scheme);
+                NativeMethods.delete(scheme);
             }
             m_scheme = null;
         }

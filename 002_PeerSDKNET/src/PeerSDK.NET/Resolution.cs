@@ -18,7 +18,7 @@ namespace PeerSDK.Wrapper
 			}
 			catch
 			{
-				NativeMethods.Delete(copy);
+				NativeMethods.delete(copy);
 				throw;
 			}
 		}
@@ -34,7 +34,7 @@ namespace PeerSDK.Wrapper
             if (resolution != null)
             {
                 NativeMethods.Resolution_Destroy(resolution);
-                NativeMethods.Delete(resolution);
+                NativeMethods.delete(resolution);
             }
             m_resolution = null;
         }

@@ -2,6 +2,8 @@ using System;
 
 namespace PeerSDK.Wrapper
 {
+    using DateTime = System.DateTime;
+
     public class VideoArrivedEventArgs : EventArgs
     {
         VideoType m_type;
@@ -11,6 +13,19 @@ namespace PeerSDK.Wrapper
         DateTime m_time;
         int m_width;
         int m_height;
+
+        internal unsafe VideoArrivedEventArgs(PeerSDK.VideoArrivedEventArgs* e)
+        {
+            PeerSDK.DateTime time;
+            m_type = NativeMethods.VideoArgs_Type(e);
+            m_channel = NativeMethods.VideoArgs_Channel(e);
+            m_buffer = new ReadOnlySpan<byte>(NativeMethods.VideoArgs_Data(e), NativeMethods.VideoArgs_Length(e)).ToArray();
+            m_pts = NativeMethods.VideoArgs_Timestamp(e);
+            m_time = NativeMethods.ToDATETIME(NativeMethods.VideoArgs_Time(e, &time));
+            NativeMethods.DateTime_Destroy(&time);
+            m_width = NativeMethods.VideoArgs_Width(e);
+            m_height = NativeMethods.VideoArgs_Height(e);
+        }
 
         public VideoType Type
         {
