@@ -18,7 +18,7 @@ namespace ConsoleApp1
         static void Main(string[] args)
         {
             // 모션 없을 때 이미지 로드
-            using (FileStream fileStream = new FileStream("lib\\NoMotion.jpg", FileMode.Open))
+            using (FileStream fileStream = new FileStream(Path.Combine(AppContext.BaseDirectory, "lib", "NoMotion.jpg"), FileMode.Open))
             {
                 using (MemoryStream memoryStream = new MemoryStream())
                 {
@@ -34,7 +34,7 @@ namespace ConsoleApp1
                 {
                     StartInfo = new ProcessStartInfo()
                     {
-                        FileName = "lib/ffmpeg.exe",
+                        FileName = "ffmpeg",
                         Arguments = string.Format("-framerate {0} -i - -c copy -r {1} {2}.mp4", 10, 10, i),
                         UseShellExecute = false,
                         CreateNoWindow = true,
@@ -47,7 +47,7 @@ namespace ConsoleApp1
             }
 
             // 연결
-            peer.Connect("192.168.5.198", 80, "USERNAME", "PASSWORD", "", true);
+            peer.Connect(args.Length > 0 ? args[0] : "192.168.5.198", 80, "USERNAME", "PASSWORD", "", true);
             stream = peer.CreateRecordedStream(time, time.AddMinutes(5));
             stream.Active = 1;
             stream.Completed += Stream_Completed;
@@ -86,10 +86,18 @@ namespace ConsoleApp1
 
         private static void Stream_ErrorOccurred(object sender, PeerSDK.Wrapper.ErrorOccurredEventArgs e)
         {
+            Console.WriteLine(e.Error.Message);
         }
 
         private static void Stream_Completed(object sender, PeerSDK.Wrapper.CompletedEventArgs e)
         {
+            // 입력을 닫아 mp4 파일 마무리
+            for (int i = 0; i < process.Length; i++)
+            {
+                process[i].StandardInput.Close();
+                process[i].WaitForExit();
+            }
+            Environment.Exit(0);
         }
     }
 }
