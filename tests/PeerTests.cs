@@ -88,7 +88,7 @@ namespace PeerSDK.Tests
             }
 
             Assert.Contains("the address is empty", Refusal("", "admin"));
-            Assert.Contains("192.168.5.198 is not this machine", Refusal("192.168.5.198", "admin"));
+            Assert.Contains("192.0.2.1 is not this machine", Refusal("192.0.2.1", "admin"));
             Assert.Contains("the user name is empty", Refusal("127.0.0.1", ""));
             Directory.Delete(dvr.Folder);
             Assert.Contains("no DVR folder at " + dvr.Folder, Refusal("127.0.0.1", "admin"));
