@@ -55,9 +55,7 @@ namespace PeerSDK.Wrapper
             PeerStream_Delegate* _delegate = m_delegate;
             if (_delegate != null)
             {
-                NativeMethods.ReleasePeerStreamDelegate(_delegate);
-                NativeMethods.DelegateBase_Destroy((DelegateBase*)_delegate);
-                NativeMethods.delete(_delegate);
+                NativeMethods.DestroyPeerStreamDelegate(_delegate, 1);
             }
             m_delegate = null;
         }
