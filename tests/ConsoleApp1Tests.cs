@@ -27,6 +27,7 @@ namespace PeerSDK.Tests
             dvr.Add("0/20190502120002.jpg", frame);
             dvr.Add("1/20190502120001.jpg", frame);
             string work = Directory.CreateTempSubdirectory("export").FullName;
+            File.WriteAllBytes(Path.Combine(work, "0.mp4"), new byte[0]);   // an earlier export is replaced
             ProcessStartInfo start = new ProcessStartInfo("dotnet") { WorkingDirectory = work, RedirectStandardOutput = true, RedirectStandardError = true };
             start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "ConsoleApp1.dll"));
             start.ArgumentList.Add("127.0.0.1");
@@ -44,10 +45,11 @@ namespace PeerSDK.Tests
             program.WaitForExit();
             Assert.True(program.ExitCode == 0, output.ToString());
 
-            // Channel 1 is not Active. 12:00:01 has no frame: when 12:00:02 arrives, every channel's
-            // seconds after its last frame, up to 12:00:01, get ten NoMotion frames each.
+            // Every channel is Active. When 12:00:02 arrives, every channel's seconds after its last
+            // frame, up to 12:00:01, get ten NoMotion frames each: channel 1 has its frame at 12:00:01.
             Assert.Equal(3 + 10, Frames(Path.Combine(work, "0.mp4")));
-            for (int i = 1; i < 16; i++)
+            Assert.Equal(1, Frames(Path.Combine(work, "1.mp4")));
+            for (int i = 2; i < 16; i++)
             {
                 Assert.Equal(10, Frames(Path.Combine(work, i + ".mp4")));
             }

@@ -18,7 +18,7 @@ namespace ConsoleApp1
         static void Main(string[] args)
         {
             // 모션 없을 때 이미지 로드
-            using (FileStream fileStream = new FileStream(Path.Combine(AppContext.BaseDirectory, "lib", "NoMotion.jpg"), FileMode.Open))
+            using (FileStream fileStream = new FileStream(Path.Combine(AppContext.BaseDirectory, "lib", "NoMotion.jpg"), FileMode.Open, FileAccess.Read))
             {
                 using (MemoryStream memoryStream = new MemoryStream())
                 {
@@ -35,7 +35,7 @@ namespace ConsoleApp1
                     StartInfo = new ProcessStartInfo()
                     {
                         FileName = "ffmpeg",
-                        Arguments = string.Format("-framerate {0} -i - -c copy -r {1} {2}.mp4", 10, 10, i),
+                        Arguments = string.Format("-y -framerate {0} -i - -c copy -r {1} {2}.mp4", 10, 10, i),
                         UseShellExecute = false,
                         CreateNoWindow = true,
                         RedirectStandardInput = true
@@ -49,7 +49,7 @@ namespace ConsoleApp1
             // 연결
             peer.Connect(args.Length > 0 ? args[0] : "192.168.5.198", 80, "USERNAME", "PASSWORD", "", true);
             stream = peer.CreateRecordedStream(time, time.AddMinutes(5));
-            stream.Active = 1;
+            stream.Active = (1 << process.Length) - 1;
             stream.Completed += Stream_Completed;
             stream.ErrorOccurred += Stream_ErrorOccurred;
             stream.VideoArrived += Stream_VideoArrived;
