@@ -11,7 +11,7 @@ namespace PeerSDK.Wrapper
 
 		internal ChannelScheme(PeerSDK.ChannelScheme* scheme)
 		{
-			PeerSDK.ChannelScheme* copy = (PeerSDK.ChannelScheme*)NativeMethods.New(4);
+			PeerSDK.ChannelScheme* copy = (PeerSDK.ChannelScheme*)NativeMethods.New((uint)sizeof(PeerSDK.ChannelScheme));
 			try
 			{
 				m_scheme = copy != null ? NativeMethods.ChannelScheme_Copy(copy, scheme) : null;
