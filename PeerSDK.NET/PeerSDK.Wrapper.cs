@@ -10,13 +10,13 @@ namespace PeerSDK
         [SpecialName]
         public unsafe static void CopyConstruct(PeerSDK.Resolution* destination, PeerSDK.Resolution* source)
         {
-            Module1.Resolution_Copy(destination, source);
+            NativeMethods.Resolution_Copy(destination, source);
         }
 
         [SpecialName]
         public unsafe static void Destruct(PeerSDK.Resolution* value)
         {
-            Module1.Resolution_Destroy(value);
+            NativeMethods.Resolution_Destroy(value);
         }
     }
 }
@@ -118,8 +118,8 @@ namespace PeerSDK.Wrapper
             PeerSDK.IrfFile* file = this.m_file;
             if (file != null)
             {
-                Module1.IrfFile_Destroy(file);
-                Module1.delete((void*) file);
+                NativeMethods.IrfFile_Destroy(file);
+                NativeMethods.delete((void*) file);
             }
             this.m_file = null;
         }
@@ -137,18 +137,18 @@ namespace PeerSDK.Wrapper
 
         public unsafe void Open(string path)
         {
-            PeerSDK.IrfFile* file = Module1.IrfFile_Construct((PeerSDK.IrfFile*) Module1.New((uint) sizeof(PeerSDK.IrfFile)));
+            PeerSDK.IrfFile* file = NativeMethods.IrfFile_Construct((PeerSDK.IrfFile*) NativeMethods.New((uint) sizeof(PeerSDK.IrfFile)));
             PeerSDK.String nativePath;
             PeerSDK.PeerResult result;
-            Module1.IrfFile_Open(file, &result, Module1.ToSTRING(&nativePath, path));
-            Module1.String_Destroy(&nativePath);
+            NativeMethods.IrfFile_Open(file, &result, NativeMethods.ToSTRING(&nativePath, path));
+            NativeMethods.String_Destroy(&nativePath);
             try
             {
-                Module1.ThrowIfFailed(&result);
+                NativeMethods.ThrowIfFailed(&result);
             }
             catch
             {
-                Module1.DestroyIrfFile(file, 1);
+                NativeMethods.DestroyIrfFile(file, 1);
                 throw;
             }
             this.m_file = file;
@@ -158,7 +158,7 @@ namespace PeerSDK.Wrapper
         {
             get
             {
-                return Module1.IrfFile_AudioChannelCount(this.m_file);
+                return NativeMethods.IrfFile_AudioChannelCount(this.m_file);
             }
         }
 
@@ -166,7 +166,7 @@ namespace PeerSDK.Wrapper
         {
             get
             {
-                return Module1.IrfFile_GetVersion(this.m_file);
+                return NativeMethods.IrfFile_GetVersion(this.m_file);
             }
         }
 
@@ -174,7 +174,7 @@ namespace PeerSDK.Wrapper
         {
             get
             {
-                return Module1.IrfFile_VideoChannelCount(this.m_file);
+                return NativeMethods.IrfFile_VideoChannelCount(this.m_file);
             }
         }
     }
@@ -323,9 +323,9 @@ namespace PeerSDK.Wrapper
 
         public unsafe Peer()
         {
-            this.m_peer = Module1.Peer_Construct((PeerSDK.Peer*) Module1.New((uint) sizeof(PeerSDK.Peer)));
-            this.m_delegate = (Peer_Delegate*) Module1.New((uint) sizeof(Peer_Delegate));
-            Module1.CreatePeerRoot((d*) this.m_delegate, this);
+            this.m_peer = NativeMethods.Peer_Construct((PeerSDK.Peer*) NativeMethods.New((uint) sizeof(PeerSDK.Peer)));
+            this.m_delegate = (Peer_Delegate*) NativeMethods.New((uint) sizeof(Peer_Delegate));
+            NativeMethods.CreatePeerRoot((d*) this.m_delegate, this);
         }
 
         private void DisposeManaged()
@@ -337,39 +337,39 @@ namespace PeerSDK.Wrapper
         {
             PeerSDK.String nativeAddress, nativeUsername, nativePassword, nativeOption;
             PeerSDK.PeerResult result;
-            Module1.Peer_Connect(this.m_peer, &result, Module1.ToSTRING(&nativeAddress, address), port, Module1.ToSTRING(&nativeUsername, username),
-                Module1.ToSTRING(&nativePassword, password), Module1.ToSTRING(&nativeOption, option), enabled);
-            Module1.String_Destroy(&nativeAddress);
-            Module1.String_Destroy(&nativeUsername);
-            Module1.String_Destroy(&nativePassword);
-            Module1.String_Destroy(&nativeOption);
-            Module1.ThrowIfFailed(&result);
-            PeerSDK.ChannelCollection* channels = Module1.Peer_Channels(this.m_peer);
-            this.m_channels = new PeerChannel[Module1.ChannelCollection_Count(channels)];
+            NativeMethods.Peer_Connect(this.m_peer, &result, NativeMethods.ToSTRING(&nativeAddress, address), port, NativeMethods.ToSTRING(&nativeUsername, username),
+                NativeMethods.ToSTRING(&nativePassword, password), NativeMethods.ToSTRING(&nativeOption, option), enabled);
+            NativeMethods.String_Destroy(&nativeAddress);
+            NativeMethods.String_Destroy(&nativeUsername);
+            NativeMethods.String_Destroy(&nativePassword);
+            NativeMethods.String_Destroy(&nativeOption);
+            NativeMethods.ThrowIfFailed(&result);
+            PeerSDK.ChannelCollection* channels = NativeMethods.Peer_Channels(this.m_peer);
+            this.m_channels = new PeerChannel[NativeMethods.ChannelCollection_Count(channels)];
             for (int i = 0; i < this.m_channels.Length; i++)
             {
-                this.m_channels[i] = new PeerChannel(Module1.ChannelCollection_Item(channels, i));
+                this.m_channels[i] = new PeerChannel(NativeMethods.ChannelCollection_Item(channels, i));
             }
-            PeerSDK.RelayCollection* relays = Module1.Peer_Relays(this.m_peer);
-            this.m_relays = new PeerRelay[Module1.RelayCollection_Count(relays)];
+            PeerSDK.RelayCollection* relays = NativeMethods.Peer_Relays(this.m_peer);
+            this.m_relays = new PeerRelay[NativeMethods.RelayCollection_Count(relays)];
             for (int i = 0; i < this.m_relays.Length; i++)
             {
-                this.m_relays[i] = new PeerRelay(Module1.RelayCollection_Item(relays, i));
+                this.m_relays[i] = new PeerRelay(NativeMethods.RelayCollection_Item(relays, i));
             }
-            PeerSDK.SensorCollection* sensors = Module1.Peer_Sensors(this.m_peer);
-            this.m_sensors = new PeerSensor[Module1.SensorCollection_Count(sensors)];
+            PeerSDK.SensorCollection* sensors = NativeMethods.Peer_Sensors(this.m_peer);
+            this.m_sensors = new PeerSensor[NativeMethods.SensorCollection_Count(sensors)];
             for (int i = 0; i < this.m_sensors.Length; i++)
             {
-                this.m_sensors[i] = new PeerSensor(Module1.SensorCollection_Item(sensors, i));
+                this.m_sensors[i] = new PeerSensor(NativeMethods.SensorCollection_Item(sensors, i));
             }
-            this.m_recorder = new PeerRecorder(Module1.Peer_Recorder(this.m_peer));
-            this.m_scheduler = new PeerScheduler(Module1.Peer_Scheduler(this.m_peer));
+            this.m_recorder = new PeerRecorder(NativeMethods.Peer_Recorder(this.m_peer));
+            this.m_scheduler = new PeerScheduler(NativeMethods.Peer_Scheduler(this.m_peer));
             // Subscribed once the channels and sensors are held: the events' arguments index into them.
-            Module1.Event_Subscribe(Module1.Peer_ErrorOccurred(this.m_peer), (delegate* unmanaged<void*, PeerSDK.ErrorOccurredEventArgs*, void>) &Module1.OnPeerErrorOccurred, this.m_delegate);
-            Module1.Event_Subscribe(Module1.Peer_VideoLossChanged(this.m_peer), (delegate* unmanaged<void*, PeerSDK.VideoLossChangedEventArgs*, void>) &Module1.OnVideoLossChanged, this.m_delegate);
-            Module1.Event_Subscribe(Module1.Peer_VideoMotionChanged(this.m_peer), (delegate* unmanaged<void*, PeerSDK.VideoMotionChangedEventArgs*, void>) &Module1.OnVideoMotionChanged, this.m_delegate);
-            Module1.Event_Subscribe(Module1.Peer_SensorTriggered(this.m_peer), (delegate* unmanaged<void*, PeerSDK.SensorTriggeredEventArgs*, void>) &Module1.OnSensorTriggered, this.m_delegate);
-            Module1.Event_Subscribe(Module1.Peer_RecordStatusChanged(this.m_peer), (delegate* unmanaged<void*, PeerSDK.RecordStatusChangedEventArgs*, void>) &Module1.OnRecordStatusChanged, this.m_delegate);
+            NativeMethods.Event_Subscribe(NativeMethods.Peer_ErrorOccurred(this.m_peer), (delegate* unmanaged<void*, PeerSDK.ErrorOccurredEventArgs*, void>) &NativeMethods.OnPeerErrorOccurred, this.m_delegate);
+            NativeMethods.Event_Subscribe(NativeMethods.Peer_VideoLossChanged(this.m_peer), (delegate* unmanaged<void*, PeerSDK.VideoLossChangedEventArgs*, void>) &NativeMethods.OnVideoLossChanged, this.m_delegate);
+            NativeMethods.Event_Subscribe(NativeMethods.Peer_VideoMotionChanged(this.m_peer), (delegate* unmanaged<void*, PeerSDK.VideoMotionChangedEventArgs*, void>) &NativeMethods.OnVideoMotionChanged, this.m_delegate);
+            NativeMethods.Event_Subscribe(NativeMethods.Peer_SensorTriggered(this.m_peer), (delegate* unmanaged<void*, PeerSDK.SensorTriggeredEventArgs*, void>) &NativeMethods.OnSensorTriggered, this.m_delegate);
+            NativeMethods.Event_Subscribe(NativeMethods.Peer_RecordStatusChanged(this.m_peer), (delegate* unmanaged<void*, PeerSDK.RecordStatusChangedEventArgs*, void>) &NativeMethods.OnRecordStatusChanged, this.m_delegate);
         }
 
         public unsafe PeerStream CreateRecordedStream(DateTime from, DateTime to)
@@ -377,12 +377,12 @@ namespace PeerSDK.Wrapper
             PeerSDK.DateTime nativeFrom, nativeTo;
             PeerSDK.PeerStream* stream = null;
             PeerSDK.PeerResult result;
-            Module1.DateTime_Construct(&nativeFrom, from.Year, from.Month, from.Day, from.Hour, from.Minute, from.Second, this.m_peer);
-            Module1.DateTime_Construct(&nativeTo, to.Year, to.Month, to.Day, to.Hour, to.Minute, to.Second, this.m_peer);
-            Module1.Peer_Playback(this.m_peer, &result, &nativeFrom, &nativeTo, &stream);
-            Module1.DateTime_Destroy(&nativeFrom);
-            Module1.DateTime_Destroy(&nativeTo);
-            Module1.ThrowIfFailed(&result);
+            NativeMethods.DateTime_Construct(&nativeFrom, from.Year, from.Month, from.Day, from.Hour, from.Minute, from.Second, this.m_peer);
+            NativeMethods.DateTime_Construct(&nativeTo, to.Year, to.Month, to.Day, to.Hour, to.Minute, to.Second, this.m_peer);
+            NativeMethods.Peer_Playback(this.m_peer, &result, &nativeFrom, &nativeTo, &stream);
+            NativeMethods.DateTime_Destroy(&nativeFrom);
+            NativeMethods.DateTime_Destroy(&nativeTo);
+            NativeMethods.ThrowIfFailed(&result);
             return new PeerStream(this.m_peer, stream);
         }
 
@@ -391,20 +391,20 @@ namespace PeerSDK.Wrapper
             Peer_Delegate* _delegate = this.m_delegate;
             if (_delegate != null)
             {
-                Module1.ReleasePeerDelegate(_delegate);
+                NativeMethods.ReleasePeerDelegate(_delegate);
             }
             PeerSDK.Peer* peer = this.m_peer;
             if (peer != null)
             {
-                Module1.Peer_Destroy(peer);
-                Module1.delete((void*) peer);
+                NativeMethods.Peer_Destroy(peer);
+                NativeMethods.delete((void*) peer);
             }
             this.m_peer = null;
             Peer_Delegate* delegatePtr2 = this.m_delegate;
             if (delegatePtr2 != null)
             {
-                Module1.DelegateBase_Destroy((DelegateBase*) delegatePtr2);
-                Module1.delete((void*) delegatePtr2);
+                NativeMethods.DelegateBase_Destroy((DelegateBase*) delegatePtr2);
+                NativeMethods.delete((void*) delegatePtr2);
             }
             this.m_delegate = null;
         }
@@ -615,7 +615,7 @@ namespace PeerSDK.Wrapper
                 {
                     throw new InvalidOperationException();
                 }
-                return (VideoFormatDetection) Module1.Peer_VideoFormatDetection(peer);
+                return (VideoFormatDetection) NativeMethods.Peer_VideoFormatDetection(peer);
             }
         }
 
@@ -628,7 +628,7 @@ namespace PeerSDK.Wrapper
                 {
                     throw new InvalidOperationException();
                 }
-                return (VideoFormat) Module1.Peer_VideoFormat(peer);
+                return (VideoFormat) NativeMethods.Peer_VideoFormat(peer);
             }
         }
 
@@ -848,13 +848,13 @@ internal struct DelegateBase
     [System.Runtime.CompilerServices.SpecialName]
     public unsafe static void CopyConstruct(DelegateBase* destination, DelegateBase* source)
     {
-        Module1.DelegateBase_Copy(destination, source);
+        NativeMethods.DelegateBase_Copy(destination, source);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
     public unsafe static void Destruct(DelegateBase* value)
     {
-        Module1.DelegateBase_Destroy(value);
+        NativeMethods.DelegateBase_Destroy(value);
     }
 }
 
@@ -864,12 +864,12 @@ internal struct NativeObject
     [System.Runtime.CompilerServices.SpecialName]
     public unsafe static void CopyConstruct(NativeObject* destination, NativeObject* source)
     {
-        Module1.NativeObject_Copy(destination, source);
+        NativeMethods.NativeObject_Copy(destination, source);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
     public unsafe static void Destruct(NativeObject* value)
     {
-        Module1.NativeObject_Destroy(value);
+        NativeMethods.NativeObject_Destroy(value);
     }
 }

@@ -1,7 +1,7 @@
 /*
  * libPeerSDK.so: a stand-in for the DVR maker's native PeerSDK and for the DVR behind it, neither of
- * which can be had. It exports the SDK functions that PeerSDK.NET's Module1 calls, under Module1's
- * names, and simulates one DVR on this machine, kept in a folder:
+ * which can be had. It exports the SDK functions that PeerSDK.NET's NativeMethods calls, under the
+ * entry points that it declares, and simulates one DVR on this machine, kept in a folder:
  *
  * Device folder  $PEERSDK_DVR, by default "dvr" in the working directory.
  * Connect        refuses, with a message, an empty address, an address that is not this machine's
@@ -30,7 +30,7 @@
  *                too short or without that mark, is refused with a message.
  *
  * The C# side allocates Peer, IrfFile, PeerResult, String and DateTime itself: their sizes are declared
- * again in Module1.Native.cs. Memory from "new" is released with "delete".
+ * again in NativeMethods.Types.cs. Memory from "new" is released with "delete".
  */
 #define _GNU_SOURCE
 #include <arpa/inet.h>

@@ -1,9 +1,6 @@
-// Module1's other part: the native SDK's types as the wrapper sees them, the wrapper's own native
-// helpers (the GC-handle holders d, o, z and their copy/destroy), the members that Module1's C runtime
-// start-up code names, and the SDK functions that PeerSDK.NET calls under names Module1 lacks.
-// The PeerSDK.NET files call Module1 as NativeMethods.
-global using NativeMethods = Module1;
-
+// NativeMethods' other part: the native SDK's types as the wrapper sees them, the wrapper's own native
+// helpers (the GC-handle holders d, o, z and their copy/destroy), the members that the C runtime
+// start-up code in NativeMethods.cs names, and the SDK functions that the wrapper calls beside that table.
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -215,7 +212,7 @@ internal enum __enative_startup_state
     __initialized
 }
 
-internal partial class Module1
+internal partial class NativeMethods
 {
 	// The C runtime start-up code's state. It is not started: the SDK is a separate native library, so
 	// this image has no native C runtime to initialise.

@@ -17,7 +17,7 @@ using b = CrtImplementationDetails;
 
 [assembly: AssemblyVersion("0.0.0.0")]
 
-internal partial class Module1
+internal partial class NativeMethods
 {
 	[FixedAddressValueType]
 	internal static int unloadStarted;
