@@ -1,6 +1,7 @@
 // NativeMethods' other part: the native SDK's types as the wrapper sees them, the wrapper's own native
-// helpers (the GC-handle holders d, o, z and their copy/destroy), the members that the C runtime
+// helpers (the GC-handle holders and their copy/destroy), the members that the C runtime
 // start-up code in NativeMethods.cs names, and the SDK functions that the wrapper calls beside that table.
+
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -129,13 +130,13 @@ namespace PeerSDK.Wrapper
     [NativeCppClass, StructLayout(LayoutKind.Sequential)]
     internal struct Peer_Delegate
     {
-        internal d root;
+        internal PeerRoot root;
     }
 
     [NativeCppClass, StructLayout(LayoutKind.Sequential)]
     internal struct PeerStream_Delegate
     {
-        internal o root;
+        internal StreamRoot root;
     }
 }
 
@@ -154,7 +155,7 @@ namespace CrtImplementationDetails
     [NativeCppClass, StructLayout(LayoutKind.Sequential)]
     internal struct LanguageSupport
     {
-        internal z root;
+        internal StringRoot root;
     }
 
     internal class ModuleLoadException : Exception
@@ -180,21 +181,21 @@ namespace CrtImplementationDetails
     }
 }
 
-// The GC handles at the start of Peer_Delegate (d), PeerStream_Delegate (o) and LanguageSupport (z).
+// The GC handles at the start of Peer_Delegate, PeerStream_Delegate and LanguageSupport.
 [NativeCppClass, StructLayout(LayoutKind.Sequential)]
-internal struct d
+internal struct PeerRoot
 {
     private IntPtr handle;
 }
 
 [NativeCppClass, StructLayout(LayoutKind.Sequential)]
-internal struct o
+internal struct StreamRoot
 {
     private IntPtr handle;
 }
 
 [NativeCppClass, StructLayout(LayoutKind.Sequential)]
-internal struct z
+internal struct StringRoot
 {
     private IntPtr handle;
 }
@@ -216,42 +217,42 @@ internal partial class NativeMethods
 {
 	// The C runtime start-up code's state. It is not started: the SDK is a separate native library, so
 	// this image has no native C runtime to initialise.
-	internal static bool bq;
-	internal static bool br;
-	internal static bool bs;
-	internal static bool cc;
-	internal static int bt;
-	internal static uint cg;
-	internal static unsafe delegate*<void>* ci;
-	internal static unsafe delegate*<void>* cj;
+	internal static bool defaultDomainPerProcessInitialized;
+	internal static bool perProcessInitialized;
+	internal static bool defaultDomainNativeInitialized;
+	internal static bool defaultDomainNativeStarted;
+	internal static int domainCount;
+	internal static uint __exit_list_size_m;
+	internal static unsafe delegate*<void>* __onexitbegin_m;
+	internal static unsafe delegate*<void>* __onexitend_m;
 	internal static uint __native_dllmain_reason = uint.MaxValue;
 	internal static __enative_startup_state __native_startup_state;
 
-	internal static bool ee() { return false; }
+	internal static bool HasPerProcessInitializers() { return false; }
 
-	internal static bool ef() { return false; }
+	internal static bool HasNativeInitializers() { return false; }
 
-	internal static void ei() { }
+	internal static void InitializeDefaultDomain() { }
 
-	internal static unsafe void ew(CrtImplementationDetails.LanguageSupport* e) { }
+	internal static unsafe void InitializeModule(CrtImplementationDetails.LanguageSupport* e) { }
 
-	internal static void ez() { }
+	internal static void UninitializeDefaultDomain() { }
 
 	internal static void _app_exit_callback() { }
 
 	internal static void _exit_callback() { }
 
-	internal static unsafe void fl(object value)
+	internal static unsafe void StoreLockObject(object value)
 	{
 		lockHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
 	}
 
-	internal static unsafe object fm()
+	internal static unsafe object GetLockObject()
 	{
 		return lockHandle == null ? null : GCHandle.FromIntPtr(new IntPtr(lockHandle)).Target;
 	}
 
-	internal static unsafe void fn()
+	internal static unsafe void FreeLockObject()
 	{
 		GCHandle.FromIntPtr(new IntPtr(lockHandle)).Free();
 		lockHandle = null;
@@ -260,14 +261,14 @@ internal partial class NativeMethods
 	// DelegateBase and NativeObject hold a GC handle, as Peer_Delegate and PeerStream_Delegate do.
 	internal unsafe static void DelegateBase_Copy(DelegateBase* destination, DelegateBase* source)
 	{
-		CreatePeerRoot((d*)destination, (d*)source);
+		CreatePeerRoot((PeerRoot*)destination, (PeerRoot*)source);
 	}
 
 	internal unsafe static void DelegateBase_Destroy(DelegateBase* value)
 	{
 		if (*(IntPtr*)value != IntPtr.Zero)
 		{
-			FreePeerRoot((d*)value);
+			FreePeerRoot((PeerRoot*)value);
 		}
 	}
 

@@ -13,7 +13,6 @@ using System.Diagnostics;
 using System.Xml.Schema;
 using System.Xml.XPath;
 using PeerSDK.Wrapper;
-using b = CrtImplementationDetails;
 
 [assembly: AssemblyVersion("0.0.0.0")]
 
@@ -22,17 +21,17 @@ internal partial class NativeMethods
 	[FixedAddressValueType]
 	internal static int unloadStarted;
 	[FixedAddressValueType]
-	internal static b.Progress.State vtablesState;
+	internal static CrtImplementationDetails.Progress.State vtablesState;
 	[FixedAddressValueType]
 	internal static bool domainEntered;
 	[FixedAddressValueType]
-	internal static b.Progress.State nativeState;
+	internal static CrtImplementationDetails.Progress.State nativeState;
 	[FixedAddressValueType]
 	internal static int moduleInitialized;
 	[FixedAddressValueType]
-	internal static b.Progress.State processState;
+	internal static CrtImplementationDetails.Progress.State processState;
 	[FixedAddressValueType]
-	internal static b.Progress.State appDomainState;
+	internal static CrtImplementationDetails.Progress.State appDomainState;
 	[FixedAddressValueType]
 	internal static uint __exit_list_size_app_domain;
 	[FixedAddressValueType]
@@ -1204,7 +1203,7 @@ internal partial class NativeMethods
 
 	internal unsafe static void* DestroyPeerDelegate(PeerSDK.Wrapper.Peer_Delegate* e, uint A_0)
 	{
-		FreePeerRoot((d*)e);
+		FreePeerRoot((PeerRoot*)e);
 		if ((A_0 & 1u) != 0)
 		{
 			delete(e);
@@ -1214,70 +1213,70 @@ internal partial class NativeMethods
 
 	internal unsafe static void ReleasePeerDelegate(PeerSDK.Wrapper.Peer_Delegate* e)
 	{
-		FreePeerRoot((d*)e);
+		FreePeerRoot((PeerRoot*)e);
 	}
 
 	[UnmanagedCallersOnly]
 	internal unsafe static void OnPeerErrorOccurred(void* tag, PeerSDK.ErrorOccurredEventArgs* e)
 	{
-		if (GetPeerFromRoot((d*)tag) != null)
+		if (GetPeerFromRoot((PeerRoot*)tag) != null)
 		{
-			ResolvePeerRoot((d*)tag).Raise_ErrorOccurred(new PeerSDK.Wrapper.ErrorOccurredEventArgs(e));
+			ResolvePeerRoot((PeerRoot*)tag).Raise_ErrorOccurred(new PeerSDK.Wrapper.ErrorOccurredEventArgs(e));
 		}
 	}
 
 	[UnmanagedCallersOnly]
 	internal unsafe static void OnVideoLossChanged(void* tag, PeerSDK.VideoLossChangedEventArgs* e)
 	{
-		if (GetPeerFromRoot((d*)tag) != null)
+		if (GetPeerFromRoot((PeerRoot*)tag) != null)
 		{
-			ResolvePeerRoot((d*)tag).Raise_VideoLossChanged(new PeerSDK.Wrapper.VideoLossChangedEventArgs(GetPeerFromRoot((d*)tag), e));
+			ResolvePeerRoot((PeerRoot*)tag).Raise_VideoLossChanged(new PeerSDK.Wrapper.VideoLossChangedEventArgs(GetPeerFromRoot((PeerRoot*)tag), e));
 		}
 	}
 
 	[UnmanagedCallersOnly]
 	internal unsafe static void OnVideoMotionChanged(void* tag, PeerSDK.VideoMotionChangedEventArgs* e)
 	{
-		if (GetPeerFromRoot((d*)tag) != null)
+		if (GetPeerFromRoot((PeerRoot*)tag) != null)
 		{
-			ResolvePeerRoot((d*)tag).Raise_VideoMotionChanged(new PeerSDK.Wrapper.VideoMotionChangedEventArgs(GetPeerFromRoot((d*)tag), e));
+			ResolvePeerRoot((PeerRoot*)tag).Raise_VideoMotionChanged(new PeerSDK.Wrapper.VideoMotionChangedEventArgs(GetPeerFromRoot((PeerRoot*)tag), e));
 		}
 	}
 
 	[UnmanagedCallersOnly]
 	internal unsafe static void OnRecordStatusChanged(void* tag, PeerSDK.RecordStatusChangedEventArgs* e)
 	{
-		if (GetPeerFromRoot((d*)tag) != null)
+		if (GetPeerFromRoot((PeerRoot*)tag) != null)
 		{
-			ResolvePeerRoot((d*)tag).Raise_RecordStatusChanged(new PeerSDK.Wrapper.RecordStatusChangedEventArgs(GetPeerFromRoot((d*)tag), e));
+			ResolvePeerRoot((PeerRoot*)tag).Raise_RecordStatusChanged(new PeerSDK.Wrapper.RecordStatusChangedEventArgs(GetPeerFromRoot((PeerRoot*)tag), e));
 		}
 	}
 
 	[UnmanagedCallersOnly]
 	internal unsafe static void OnSensorTriggered(void* tag, PeerSDK.SensorTriggeredEventArgs* e)
 	{
-		if (GetPeerFromRoot((d*)tag) != null)
+		if (GetPeerFromRoot((PeerRoot*)tag) != null)
 		{
-			ResolvePeerRoot((d*)tag).Raise_SensorTriggered(new PeerSDK.Wrapper.SensorTriggeredEventArgs(GetPeerFromRoot((d*)tag), e));
+			ResolvePeerRoot((PeerRoot*)tag).Raise_SensorTriggered(new PeerSDK.Wrapper.SensorTriggeredEventArgs(GetPeerFromRoot((PeerRoot*)tag), e));
 		}
 	}
 
 	[SecuritySafeCritical]
 	[DebuggerStepThrough]
-	internal unsafe static d* CreatePeerRoot(d* e)
+	internal unsafe static PeerRoot* CreatePeerRoot(PeerRoot* e)
 	{
 		*(IntPtr*)(void*)e = GCHandle.ToIntPtr(GCHandle.Alloc((PeerSDK.Wrapper.Peer)null));
 		return e;
 	}
 
-	internal unsafe static d* CreatePeerRoot(d* e, PeerSDK.Wrapper.Peer t)
+	internal unsafe static PeerRoot* CreatePeerRoot(PeerRoot* e, PeerSDK.Wrapper.Peer t)
 	{
 		*(IntPtr*)(void*)e = GCHandle.ToIntPtr(GCHandle.Alloc(t));
 		return e;
 	}
 
 	[SpecialName]
-	internal unsafe static d* CreatePeerRoot(d* e, d* r)
+	internal unsafe static PeerRoot* CreatePeerRoot(PeerRoot* e, PeerRoot* r)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)r;
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -1287,7 +1286,7 @@ internal partial class NativeMethods
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreePeerRoot(d* e)
+	internal unsafe static void FreePeerRoot(PeerRoot* e)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)e;
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -1297,7 +1296,7 @@ internal partial class NativeMethods
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static d* SetPeerRoot(d* e, PeerSDK.Wrapper.Peer t)
+	internal unsafe static PeerRoot* SetPeerRoot(PeerRoot* e, PeerSDK.Wrapper.Peer t)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)e;
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -1305,7 +1304,7 @@ internal partial class NativeMethods
 		return e;
 	}
 
-	internal unsafe static d* SetPeerRoot(d* e, d* r)
+	internal unsafe static PeerRoot* SetPeerRoot(PeerRoot* e, PeerRoot* r)
 	{
 		PeerSDK.Wrapper.Peer peer = GetPeerFromRoot(r);
 		IntPtr intPtr = *(IntPtr*)(void*)e;
@@ -1315,7 +1314,7 @@ internal partial class NativeMethods
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static PeerSDK.Wrapper.Peer GetPeerFromRoot(d* e)
+	internal unsafe static PeerSDK.Wrapper.Peer GetPeerFromRoot(PeerRoot* e)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)e;
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -1323,7 +1322,7 @@ internal partial class NativeMethods
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static PeerSDK.Wrapper.Peer ResolvePeerRoot(d* e)
+	internal unsafe static PeerSDK.Wrapper.Peer ResolvePeerRoot(PeerRoot* e)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)e;
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -1337,7 +1336,7 @@ internal partial class NativeMethods
 
 	internal unsafe static void* DestroyPeerStreamDelegate(PeerSDK.Wrapper.PeerStream_Delegate* e, uint A_0)
 	{
-		FreeStreamRoot((o*)e);
+		FreeStreamRoot((StreamRoot*)e);
 		if ((A_0 & 1u) != 0)
 		{
 			delete(e);
@@ -1347,55 +1346,55 @@ internal partial class NativeMethods
 
 	internal unsafe static void ReleasePeerStreamDelegate(PeerSDK.Wrapper.PeerStream_Delegate* e)
 	{
-		FreeStreamRoot((o*)e);
+		FreeStreamRoot((StreamRoot*)e);
 	}
 
 	[UnmanagedCallersOnly]
 	internal unsafe static void OnStreamErrorOccurred(void* tag, PeerSDK.ErrorOccurredEventArgs* e)
 	{
-		GetStreamFromRoot((o*)tag).Raise_ErrorOccurred(new PeerSDK.Wrapper.ErrorOccurredEventArgs(e));
+		GetStreamFromRoot((StreamRoot*)tag).Raise_ErrorOccurred(new PeerSDK.Wrapper.ErrorOccurredEventArgs(e));
 	}
 
 	[UnmanagedCallersOnly]
 	internal unsafe static void OnStreamVideoArrived(void* tag, PeerSDK.VideoArrivedEventArgs* e)
 	{
-		GetStreamFromRoot((o*)tag).Raise_VideoArrived(new PeerSDK.Wrapper.VideoArrivedEventArgs(e));
+		GetStreamFromRoot((StreamRoot*)tag).Raise_VideoArrived(new PeerSDK.Wrapper.VideoArrivedEventArgs(e));
 	}
 
 	[UnmanagedCallersOnly]
 	internal unsafe static void OnStreamAudioArrived(void* tag, PeerSDK.AudioArrivedEventArgs* e)
 	{
-		GetStreamFromRoot((o*)tag).Raise_AudioArrived(new PeerSDK.Wrapper.AudioArrivedEventArgs(e));
+		GetStreamFromRoot((StreamRoot*)tag).Raise_AudioArrived(new PeerSDK.Wrapper.AudioArrivedEventArgs(e));
 	}
 
 	[UnmanagedCallersOnly]
 	internal unsafe static void OnStreamProgressChanged(void* tag, PeerSDK.ProgressChangedEventArgs* e)
 	{
-		GetStreamFromRoot((o*)tag).Raise_BackupProgressChanged(new PeerSDK.Wrapper.ProgressChangedEventArgs(e));
+		GetStreamFromRoot((StreamRoot*)tag).Raise_BackupProgressChanged(new PeerSDK.Wrapper.ProgressChangedEventArgs(e));
 	}
 
 	[UnmanagedCallersOnly]
 	internal unsafe static void OnStreamCompleted(void* tag, PeerSDK.CompletedEventArgs* e)
 	{
-		GetStreamFromRoot((o*)tag).Raise_Completed(new PeerSDK.Wrapper.CompletedEventArgs(e));
+		GetStreamFromRoot((StreamRoot*)tag).Raise_Completed(new PeerSDK.Wrapper.CompletedEventArgs(e));
 	}
 
 	[SecuritySafeCritical]
 	[DebuggerStepThrough]
-	internal unsafe static o* CreateStreamRoot(o* e)
+	internal unsafe static StreamRoot* CreateStreamRoot(StreamRoot* e)
 	{
 		*(IntPtr*)(void*)e = GCHandle.ToIntPtr(GCHandle.Alloc((PeerSDK.Wrapper.PeerStream)null));
 		return e;
 	}
 
-	internal unsafe static o* CreateStreamRoot(o* e, PeerSDK.Wrapper.PeerStream t)
+	internal unsafe static StreamRoot* CreateStreamRoot(StreamRoot* e, PeerSDK.Wrapper.PeerStream t)
 	{
 		*(IntPtr*)(void*)e = GCHandle.ToIntPtr(GCHandle.Alloc(t));
 		return e;
 	}
 
 	[SpecialName]
-	internal unsafe static o* CreateStreamRoot(o* e, o* r)
+	internal unsafe static StreamRoot* CreateStreamRoot(StreamRoot* e, StreamRoot* r)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)r;
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -1405,7 +1404,7 @@ internal partial class NativeMethods
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeStreamRoot(o* e)
+	internal unsafe static void FreeStreamRoot(StreamRoot* e)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)e;
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -1413,7 +1412,7 @@ internal partial class NativeMethods
 		*(IntPtr*)(void*)e = IntPtr.Zero;
 	}
 
-	internal unsafe static o* AssignStreamRoot(o* e, o* r)
+	internal unsafe static StreamRoot* AssignStreamRoot(StreamRoot* e, StreamRoot* r)
 	{
 		PeerSDK.Wrapper.PeerStream peerStream = ResolveStreamRoot(r);
 		IntPtr intPtr = *(IntPtr*)(void*)e;
@@ -1423,7 +1422,7 @@ internal partial class NativeMethods
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static PeerSDK.Wrapper.PeerStream GetStreamFromRoot(o* e)
+	internal unsafe static PeerSDK.Wrapper.PeerStream GetStreamFromRoot(StreamRoot* e)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)e;
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -1431,7 +1430,7 @@ internal partial class NativeMethods
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static PeerSDK.Wrapper.PeerStream ResolveStreamRoot(o* e)
+	internal unsafe static PeerSDK.Wrapper.PeerStream ResolveStreamRoot(StreamRoot* e)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)e;
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -1488,22 +1487,22 @@ internal partial class NativeMethods
 
 	internal static void ThrowNestedModuleLoadException(System.Exception innerException, System.Exception nestedException)
 	{
-		throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+		throw new CrtImplementationDetails.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
 	}
 
 	internal static void ThrowModuleLoadException(string errorMessage)
 	{
-		throw new b.ModuleLoadException(errorMessage);
+		throw new CrtImplementationDetails.ModuleLoadException(errorMessage);
 	}
 
 	internal static void ThrowModuleLoadException(string errorMessage, System.Exception innerException)
 	{
-		throw new b.ModuleLoadException(errorMessage, innerException);
+		throw new CrtImplementationDetails.ModuleLoadException(errorMessage, innerException);
 	}
 
 	internal static void RegisterModuleUninitializer(EventHandler handler)
 	{
-		b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+		CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
 	}
 
 	[SecuritySafeCritical]
@@ -1524,7 +1523,7 @@ internal partial class NativeMethods
 	[SecuritySafeCritical]
 	internal static bool IsInitializationNeeded()
 	{
-		if ((ee() && !bq) || (ef() && !bs && __native_startup_state == __enative_startup_state.__uninitialized))
+		if ((HasPerProcessInitializers() && !defaultDomainPerProcessInitialized) || (HasNativeInitializers() && !defaultDomainNativeInitialized && __native_startup_state == __enative_startup_state.__uninitialized))
 		{
 			return true;
 		}
@@ -1534,7 +1533,7 @@ internal partial class NativeMethods
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsPerProcessInitialized()
 	{
-		return br;
+		return perProcessInitialized;
 	}
 
 	internal static void ResetModuleInitialized()
@@ -1554,36 +1553,36 @@ internal partial class NativeMethods
 
 	internal static void ResetProcessState()
 	{
-		processState = b.Progress.State.NotStarted;
+		processState = CrtImplementationDetails.Progress.State.NotStarted;
 	}
 
 	internal static void ResetNativeState()
 	{
-		nativeState = b.Progress.State.NotStarted;
+		nativeState = CrtImplementationDetails.Progress.State.NotStarted;
 	}
 
 	internal static void ResetAppDomainState()
 	{
-		appDomainState = b.Progress.State.NotStarted;
+		appDomainState = CrtImplementationDetails.Progress.State.NotStarted;
 	}
 
 	internal static void ResetVtablesState()
 	{
-		vtablesState = b.Progress.State.NotStarted;
+		vtablesState = CrtImplementationDetails.Progress.State.NotStarted;
 	}
 
 	[SecurityCritical]
-	internal unsafe static void InitializeDefaultAppDomain(b.LanguageSupport* e)
+	internal unsafe static void InitializeDefaultAppDomain(CrtImplementationDetails.LanguageSupport* e)
 	{
-		SetStringRoot((z*)e, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		ei();
+		SetStringRoot((StringRoot*)e, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		InitializeDefaultDomain();
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void InitializeUninitializer(b.LanguageSupport* e)
+	internal unsafe static void InitializeUninitializer(CrtImplementationDetails.LanguageSupport* e)
 	{
-		SetStringRoot((z*)e, "The C++ module failed to load during registration for the unload events.\n");
+		SetStringRoot((StringRoot*)e, "The C++ module failed to load during registration for the unload events.\n");
 		RegisterModuleUninitializer(DomainUnload);
 	}
 
@@ -1597,14 +1596,14 @@ internal partial class NativeMethods
 	internal unsafe static int UninitializeDefaultDomain(void* cookie)
 	{
 		_exit_callback();
-		bq = false;
-		if (cc)
+		defaultDomainPerProcessInitialized = false;
+		if (defaultDomainNativeStarted)
 		{
 			_cexit();
 			__native_startup_state = __enative_startup_state.__uninitialized;
-			cc = false;
+			defaultDomainNativeStarted = false;
 		}
-		bs = false;
+		defaultDomainNativeInitialized = false;
 		return 0;
 	}
 
@@ -1615,11 +1614,11 @@ internal partial class NativeMethods
 	{
 		if (moduleInitialized != 0 && Interlocked.Exchange(ref unloadStarted, 1) == 0)
 		{
-			bool flag = Interlocked.Decrement(ref bt) == 0;
+			bool flag = Interlocked.Decrement(ref domainCount) == 0;
 			RunAppExitCallback();
 			if (flag)
 			{
-				ez();
+				UninitializeDefaultDomain();
 			}
 		}
 	}
@@ -1627,15 +1626,15 @@ internal partial class NativeMethods
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void CleanupFailedLoad(b.LanguageSupport* e, System.Exception innerException)
+	internal unsafe static void CleanupFailedLoad(CrtImplementationDetails.LanguageSupport* e, System.Exception innerException)
 	{
 		try
 		{
-			bool flag = Interlocked.Decrement(ref bt) == 0;
+			bool flag = Interlocked.Decrement(ref domainCount) == 0;
 			RunAppExitCallback();
 			if (flag)
 			{
-				ez();
+				UninitializeDefaultDomain();
 			}
 		}
 		catch (System.Exception nestedException)
@@ -1649,38 +1648,38 @@ internal partial class NativeMethods
 	}
 
 	[SecurityCritical]
-	internal unsafe static b.LanguageSupport* ConstructLanguageSupport(b.LanguageSupport* e)
+	internal unsafe static CrtImplementationDetails.LanguageSupport* ConstructLanguageSupport(CrtImplementationDetails.LanguageSupport* e)
 	{
-		CreateStringRoot((z*)e);
+		CreateStringRoot((StringRoot*)e);
 		return e;
 	}
 
 	[SecurityCritical]
-	internal unsafe static void DestroyLanguageSupport(b.LanguageSupport* e)
+	internal unsafe static void DestroyLanguageSupport(CrtImplementationDetails.LanguageSupport* e)
 	{
-		FreeStringRoot((z*)e);
+		FreeStringRoot((StringRoot*)e);
 	}
 
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void InitializeLanguageSupport(b.LanguageSupport* e)
+	internal unsafe static void InitializeLanguageSupport(CrtImplementationDetails.LanguageSupport* e)
 	{
 		bool flag = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
-			SetStringRoot((z*)e, "The C++ module failed to load.\n");
+			SetStringRoot((StringRoot*)e, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
 			}
 			finally
 			{
-				Interlocked.Increment(ref bt);
+				Interlocked.Increment(ref domainCount);
 				flag = true;
 			}
-			ew(e);
+			InitializeModule(e);
 		}
 		catch (System.Exception ex2)
 		{
@@ -1688,7 +1687,7 @@ internal partial class NativeMethods
 			{
 				CleanupFailedLoad(e, ex2);
 			}
-			string errorMessage = GetStringFromRoot((z*)e);
+			string errorMessage = GetStringFromRoot((StringRoot*)e);
 			ThrowModuleLoadException(errorMessage, ex2);
 		}
 		catch
@@ -1697,14 +1696,14 @@ internal partial class NativeMethods
 			{
 				CleanupFailedLoad(e, null);
 			}
-			string errorMessage2 = GetStringFromRoot((z*)e);
+			string errorMessage2 = GetStringFromRoot((StringRoot*)e);
 			ThrowModuleLoadException(errorMessage2, null);
 		}
 	}
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal unsafe static z* CreateStringRoot(z* e)
+	internal unsafe static StringRoot* CreateStringRoot(StringRoot* e)
 	{
 		*(IntPtr*)(void*)e = GCHandle.ToIntPtr(GCHandle.Alloc(null));
 		return e;
@@ -1712,7 +1711,7 @@ internal partial class NativeMethods
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeStringRoot(z* e)
+	internal unsafe static void FreeStringRoot(StringRoot* e)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)e;
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -1722,7 +1721,7 @@ internal partial class NativeMethods
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static z* SetStringRoot(z* e, string t)
+	internal unsafe static StringRoot* SetStringRoot(StringRoot* e, string t)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)e;
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -1731,7 +1730,7 @@ internal partial class NativeMethods
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static string GetStringFromRoot(z* e)
+	internal unsafe static string GetStringFromRoot(StringRoot* e)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)e;
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -1755,7 +1754,7 @@ internal partial class NativeMethods
 	internal unsafe static void SetLockObject(object value)
 	{
 		lockHandle = null;
-		fl(value);
+		StoreLockObject(value);
 	}
 
 	[DebuggerStepThrough]
@@ -1763,7 +1762,7 @@ internal partial class NativeMethods
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool HasLock()
 	{
-		return fm() != null;
+		return GetLockObject() != null;
 	}
 
 	[DebuggerStepThrough]
@@ -1785,7 +1784,7 @@ internal partial class NativeMethods
 		lockRefCount--;
 		if (lockRefCount == 0)
 		{
-			fn();
+			FreeLockObject();
 		}
 	}
 
@@ -1793,14 +1792,14 @@ internal partial class NativeMethods
 	[SecurityCritical]
 	internal static void EnterLock()
 	{
-		Monitor.Enter(fm());
+		Monitor.Enter(GetLockObject());
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
 	internal static void ExitLock()
 	{
-		Monitor.Exit(fm());
+		Monitor.Exit(GetLockObject());
 	}
 
 	[SecurityCritical]
@@ -1912,9 +1911,9 @@ internal partial class NativeMethods
 		if (AcquireLockRef())
 		{
 			IntPtr intPtr = Marshal.AllocHGlobal(128);
-			ci = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
-			cj = ci;
-			cg = 32u;
+			__onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size_m = 32u;
 			result = 1;
 		}
 		return result;
@@ -1937,7 +1936,7 @@ internal partial class NativeMethods
 	[DebuggerStepThrough]
 	internal static ModuleHandle ThisModuleHandle()
 	{
-		return typeof(b.ThisModule).Module.ModuleHandle;
+		return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
 	}
 
 	[SecurityCritical]

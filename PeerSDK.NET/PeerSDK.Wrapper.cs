@@ -325,7 +325,7 @@ namespace PeerSDK.Wrapper
         {
             this.m_peer = NativeMethods.Peer_Construct((PeerSDK.Peer*) NativeMethods.New((uint) sizeof(PeerSDK.Peer)));
             this.m_delegate = (Peer_Delegate*) NativeMethods.New((uint) sizeof(Peer_Delegate));
-            NativeMethods.CreatePeerRoot((d*) this.m_delegate, this);
+            NativeMethods.CreatePeerRoot((PeerRoot*) this.m_delegate, this);
         }
 
         private void DisposeManaged()

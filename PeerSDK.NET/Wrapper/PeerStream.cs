@@ -28,7 +28,7 @@ namespace PeerSDK.Wrapper
             m_peer = peer;
             m_stream = stream;
             m_delegate = (PeerStream_Delegate*)NativeMethods.New((uint)sizeof(PeerStream_Delegate));
-            NativeMethods.CreateStreamRoot((o*)m_delegate, this);
+            NativeMethods.CreateStreamRoot((StreamRoot*)m_delegate, this);
             NativeMethods.Event_Subscribe(NativeMethods.Stream_ErrorOccurred(stream), (delegate* unmanaged<void*, PeerSDK.ErrorOccurredEventArgs*, void>)&NativeMethods.OnStreamErrorOccurred, m_delegate);
             NativeMethods.Event_Subscribe(NativeMethods.Stream_VideoArrived(stream), (delegate* unmanaged<void*, PeerSDK.VideoArrivedEventArgs*, void>)&NativeMethods.OnStreamVideoArrived, m_delegate);
             NativeMethods.Event_Subscribe(NativeMethods.Stream_AudioArrived(stream), (delegate* unmanaged<void*, PeerSDK.AudioArrivedEventArgs*, void>)&NativeMethods.OnStreamAudioArrived, m_delegate);
