@@ -1171,40 +1171,40 @@ internal partial class NativeMethods
 		return new DateTime(DateTime_Year(time), DateTime_Month(time), DateTime_Day(time), DateTime_Hour(time), DateTime_Minute(time), DateTime_Second(time));
 	}
 
-	internal unsafe static void* DestroyChannelScheme(PeerSDK.ChannelScheme* e, uint A_0)
+	internal unsafe static void* DestroyChannelScheme(PeerSDK.ChannelScheme* e, uint flags)
 	{
 		ChannelScheme_Destroy(e);
-		if ((A_0 & 1u) != 0)
+		if ((flags & 1u) != 0)
 		{
 			delete(e);
 		}
 		return e;
 	}
 
-	internal unsafe static void* DestroyIrfFile(PeerSDK.IrfFile* e, uint A_0)
+	internal unsafe static void* DestroyIrfFile(PeerSDK.IrfFile* e, uint flags)
 	{
 		IrfFile_Destroy(e);
-		if ((A_0 & 1u) != 0)
+		if ((flags & 1u) != 0)
 		{
 			delete(e);
 		}
 		return e;
 	}
 
-	internal unsafe static void* DestroyPeer(PeerSDK.Peer* e, uint A_0)
+	internal unsafe static void* DestroyPeer(PeerSDK.Peer* e, uint flags)
 	{
 		Peer_Destroy(e);
-		if ((A_0 & 1u) != 0)
+		if ((flags & 1u) != 0)
 		{
 			delete(e);
 		}
 		return e;
 	}
 
-	internal unsafe static void* DestroyPeerDelegate(PeerSDK.Wrapper.Peer_Delegate* e, uint A_0)
+	internal unsafe static void* DestroyPeerDelegate(PeerSDK.Wrapper.Peer_Delegate* e, uint flags)
 	{
 		FreePeerRoot((PeerRoot*)e);
-		if ((A_0 & 1u) != 0)
+		if ((flags & 1u) != 0)
 		{
 			delete(e);
 		}
@@ -1279,8 +1279,8 @@ internal partial class NativeMethods
 	internal unsafe static PeerRoot* CreatePeerRoot(PeerRoot* e, PeerRoot* r)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)r;
-		GCHandle gCHandle = (GCHandle)intPtr;
-		*(IntPtr*)(void*)e = GCHandle.ToIntPtr(GCHandle.Alloc(gCHandle.Target));
+		GCHandle handle = (GCHandle)intPtr;
+		*(IntPtr*)(void*)e = GCHandle.ToIntPtr(GCHandle.Alloc(handle.Target));
 		return e;
 	}
 
@@ -1289,8 +1289,8 @@ internal partial class NativeMethods
 	internal unsafe static void FreePeerRoot(PeerRoot* e)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)e;
-		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Free();
+		GCHandle handle = (GCHandle)intPtr;
+		handle.Free();
 		*(IntPtr*)(void*)e = IntPtr.Zero;
 	}
 
@@ -1299,8 +1299,8 @@ internal partial class NativeMethods
 	internal unsafe static PeerRoot* SetPeerRoot(PeerRoot* e, PeerSDK.Wrapper.Peer t)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)e;
-		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Target = t;
+		GCHandle handle = (GCHandle)intPtr;
+		handle.Target = t;
 		return e;
 	}
 
@@ -1308,8 +1308,8 @@ internal partial class NativeMethods
 	{
 		PeerSDK.Wrapper.Peer peer = GetPeerFromRoot(r);
 		IntPtr intPtr = *(IntPtr*)(void*)e;
-		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Target = peer;
+		GCHandle handle = (GCHandle)intPtr;
+		handle.Target = peer;
 		return e;
 	}
 
@@ -1317,16 +1317,16 @@ internal partial class NativeMethods
 	internal unsafe static PeerSDK.Wrapper.Peer GetPeerFromRoot(PeerRoot* e)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)e;
-		GCHandle gCHandle = (GCHandle)intPtr;
-		return (PeerSDK.Wrapper.Peer)gCHandle.Target;
+		GCHandle handle = (GCHandle)intPtr;
+		return (PeerSDK.Wrapper.Peer)handle.Target;
 	}
 
 	[SecuritySafeCritical]
 	internal unsafe static PeerSDK.Wrapper.Peer ResolvePeerRoot(PeerRoot* e)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)e;
-		GCHandle gCHandle = (GCHandle)intPtr;
-		return (PeerSDK.Wrapper.Peer)gCHandle.Target;
+		GCHandle handle = (GCHandle)intPtr;
+		return (PeerSDK.Wrapper.Peer)handle.Target;
 	}
 
 	internal unsafe static TimeSpan ToTIMESPAN(PeerSDK.TimeSpan* ts)
@@ -1334,10 +1334,10 @@ internal partial class NativeMethods
 		return new TimeSpan(TimeSpan_Hour(ts), TimeSpan_Minute(ts), 0);
 	}
 
-	internal unsafe static void* DestroyPeerStreamDelegate(PeerSDK.Wrapper.PeerStream_Delegate* e, uint A_0)
+	internal unsafe static void* DestroyPeerStreamDelegate(PeerSDK.Wrapper.PeerStream_Delegate* e, uint flags)
 	{
 		FreeStreamRoot((StreamRoot*)e);
-		if ((A_0 & 1u) != 0)
+		if ((flags & 1u) != 0)
 		{
 			delete(e);
 		}
@@ -1397,8 +1397,8 @@ internal partial class NativeMethods
 	internal unsafe static StreamRoot* CreateStreamRoot(StreamRoot* e, StreamRoot* r)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)r;
-		GCHandle gCHandle = (GCHandle)intPtr;
-		*(IntPtr*)(void*)e = GCHandle.ToIntPtr(GCHandle.Alloc(gCHandle.Target));
+		GCHandle handle = (GCHandle)intPtr;
+		*(IntPtr*)(void*)e = GCHandle.ToIntPtr(GCHandle.Alloc(handle.Target));
 		return e;
 	}
 
@@ -1407,8 +1407,8 @@ internal partial class NativeMethods
 	internal unsafe static void FreeStreamRoot(StreamRoot* e)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)e;
-		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Free();
+		GCHandle handle = (GCHandle)intPtr;
+		handle.Free();
 		*(IntPtr*)(void*)e = IntPtr.Zero;
 	}
 
@@ -1416,8 +1416,8 @@ internal partial class NativeMethods
 	{
 		PeerSDK.Wrapper.PeerStream peerStream = ResolveStreamRoot(r);
 		IntPtr intPtr = *(IntPtr*)(void*)e;
-		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Target = peerStream;
+		GCHandle handle = (GCHandle)intPtr;
+		handle.Target = peerStream;
 		return e;
 	}
 
@@ -1425,32 +1425,32 @@ internal partial class NativeMethods
 	internal unsafe static PeerSDK.Wrapper.PeerStream GetStreamFromRoot(StreamRoot* e)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)e;
-		GCHandle gCHandle = (GCHandle)intPtr;
-		return (PeerSDK.Wrapper.PeerStream)gCHandle.Target;
+		GCHandle handle = (GCHandle)intPtr;
+		return (PeerSDK.Wrapper.PeerStream)handle.Target;
 	}
 
 	[SecuritySafeCritical]
 	internal unsafe static PeerSDK.Wrapper.PeerStream ResolveStreamRoot(StreamRoot* e)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)e;
-		GCHandle gCHandle = (GCHandle)intPtr;
-		return (PeerSDK.Wrapper.PeerStream)gCHandle.Target;
+		GCHandle handle = (GCHandle)intPtr;
+		return (PeerSDK.Wrapper.PeerStream)handle.Target;
 	}
 
-	internal unsafe static void* DestroyRecordScheme(PeerSDK.RecordScheme* e, uint A_0)
+	internal unsafe static void* DestroyRecordScheme(PeerSDK.RecordScheme* e, uint flags)
 	{
 		RecordScheme_Destroy(e);
-		if ((A_0 & 1u) != 0)
+		if ((flags & 1u) != 0)
 		{
 			delete(e);
 		}
 		return e;
 	}
 
-	internal unsafe static void* DestroyResolution(PeerSDK.Resolution* e, uint A_0)
+	internal unsafe static void* DestroyResolution(PeerSDK.Resolution* e, uint flags)
 	{
 		Resolution_Destroy(e);
-		if ((A_0 & 1u) != 0)
+		if ((flags & 1u) != 0)
 		{
 			delete(e);
 		}
@@ -1614,9 +1614,9 @@ internal partial class NativeMethods
 	{
 		if (moduleInitialized != 0 && Interlocked.Exchange(ref unloadStarted, 1) == 0)
 		{
-			bool flag = Interlocked.Decrement(ref domainCount) == 0;
+			bool lastDomain = Interlocked.Decrement(ref domainCount) == 0;
 			RunAppExitCallback();
-			if (flag)
+			if (lastDomain)
 			{
 				UninitializeDefaultDomain();
 			}
@@ -1630,9 +1630,9 @@ internal partial class NativeMethods
 	{
 		try
 		{
-			bool flag = Interlocked.Decrement(ref domainCount) == 0;
+			bool lastDomain = Interlocked.Decrement(ref domainCount) == 0;
 			RunAppExitCallback();
-			if (flag)
+			if (lastDomain)
 			{
 				UninitializeDefaultDomain();
 			}
@@ -1665,7 +1665,7 @@ internal partial class NativeMethods
 	[SecurityCritical]
 	internal unsafe static void InitializeLanguageSupport(CrtImplementationDetails.LanguageSupport* e)
 	{
-		bool flag = false;
+		bool domainCounted = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
@@ -1677,27 +1677,27 @@ internal partial class NativeMethods
 			finally
 			{
 				Interlocked.Increment(ref domainCount);
-				flag = true;
+				domainCounted = true;
 			}
 			InitializeModule(e);
 		}
-		catch (System.Exception ex2)
+		catch (System.Exception ex)
 		{
-			if (flag)
+			if (domainCounted)
 			{
-				CleanupFailedLoad(e, ex2);
+				CleanupFailedLoad(e, ex);
 			}
 			string errorMessage = GetStringFromRoot((StringRoot*)e);
-			ThrowModuleLoadException(errorMessage, ex2);
+			ThrowModuleLoadException(errorMessage, ex);
 		}
 		catch
 		{
-			if (flag)
+			if (domainCounted)
 			{
 				CleanupFailedLoad(e, null);
 			}
-			string errorMessage2 = GetStringFromRoot((StringRoot*)e);
-			ThrowModuleLoadException(errorMessage2, null);
+			string errorMessage = GetStringFromRoot((StringRoot*)e);
+			ThrowModuleLoadException(errorMessage, null);
 		}
 	}
 
@@ -1714,8 +1714,8 @@ internal partial class NativeMethods
 	internal unsafe static void FreeStringRoot(StringRoot* e)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)e;
-		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Free();
+		GCHandle handle = (GCHandle)intPtr;
+		handle.Free();
 		*(IntPtr*)(void*)e = IntPtr.Zero;
 	}
 
@@ -1724,8 +1724,8 @@ internal partial class NativeMethods
 	internal unsafe static StringRoot* SetStringRoot(StringRoot* e, string t)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)e;
-		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Target = t;
+		GCHandle handle = (GCHandle)intPtr;
+		handle.Target = t;
 		return e;
 	}
 
@@ -1733,8 +1733,8 @@ internal partial class NativeMethods
 	internal unsafe static string GetStringFromRoot(StringRoot* e)
 	{
 		IntPtr intPtr = *(IntPtr*)(void*)e;
-		GCHandle gCHandle = (GCHandle)intPtr;
-		return (string)gCHandle.Target;
+		GCHandle handle = (GCHandle)intPtr;
+		return (string)handle.Target;
 	}
 
 	[DebuggerStepThrough]

@@ -400,11 +400,11 @@ namespace PeerSDK.Wrapper
                 NativeMethods.delete((void*) peer);
             }
             this.m_peer = null;
-            Peer_Delegate* delegatePtr2 = this.m_delegate;
-            if (delegatePtr2 != null)
+            Peer_Delegate* delegateToFree = this.m_delegate;
+            if (delegateToFree != null)
             {
-                NativeMethods.DelegateBase_Destroy((DelegateBase*) delegatePtr2);
-                NativeMethods.delete((void*) delegatePtr2);
+                NativeMethods.DelegateBase_Destroy((DelegateBase*) delegateToFree);
+                NativeMethods.delete((void*) delegateToFree);
             }
             this.m_delegate = null;
         }
@@ -780,18 +780,18 @@ namespace CrtImplementationDetails
         [SecuritySafeCritical]
         internal void AddHandler(EventHandler handler)
         {
-            bool flag = false;
+            bool lockTaken = false;
             RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
                 RuntimeHelpers.PrepareConstrainedRegions();
-                Monitor.Enter(@lock, ref flag);
+                Monitor.Enter(@lock, ref lockTaken);
                 RuntimeHelpers.PrepareDelegate(handler);
                 this.Push(handler);
             }
             finally
             {
-                if (flag)
+                if (lockTaken)
                 {
                     Monitor.Exit(@lock);
                 }
@@ -801,12 +801,12 @@ namespace CrtImplementationDetails
         [SecurityCritical, PrePrepareMethod]
         private void SingletonDomainUnload(object source, EventArgs arguments)
         {
-            bool flag = false;
+            bool lockTaken = false;
             RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
                 RuntimeHelpers.PrepareConstrainedRegions();
-                Monitor.Enter(@lock, ref flag);
+                Monitor.Enter(@lock, ref lockTaken);
                 IEnumerator enumerator = this.GetEnumerator();
                 try
                 {
@@ -826,7 +826,7 @@ namespace CrtImplementationDetails
             }
             finally
             {
-                if (flag)
+                if (lockTaken)
                 {
                     Monitor.Exit(@lock);
                 }

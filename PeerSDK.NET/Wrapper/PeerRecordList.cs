@@ -13,12 +13,12 @@ namespace PeerSDK.Wrapper
             m_recordList = recordList;
         }
 
-        void DisposeCore()
+        void DisposeManaged()
         {
-            __Dispose();
+            FinalizeNative();
         }
 
-        void __Dispose()
+        void FinalizeNative()
         {
             PeerSDK.PeerRecordList* recordList = m_recordList;
             if (recordList != null)
@@ -29,15 +29,15 @@ namespace PeerSDK.Wrapper
         }
 
 		[HandleProcessCorruptedStateExceptions]
-		protected void Dispose([MarshalAs(UnmanagedType.U1)] Boolean A_0)
+		protected void Dispose([MarshalAs(UnmanagedType.U1)] Boolean disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
-				DisposeCore();
+				DisposeManaged();
 			}
 			else
 			{
-				__Dispose();
+				FinalizeNative();
 			}
 		}
 

@@ -36,13 +36,13 @@ namespace PeerSDK.Wrapper
             NativeMethods.Event_Subscribe(NativeMethods.Stream_Completed(stream), (delegate* unmanaged<void*, PeerSDK.CompletedEventArgs*, void>)&NativeMethods.OnStreamCompleted, m_delegate);
         }
     
-        void DisposeCore()
+        void DisposeManaged()
         {
-            __Dispose();
+            FinalizeNative();
         }
 
         // Closing the native stream stops its thread before the delegate that its events call is freed.
-        void __Dispose()
+        void FinalizeNative()
         {
             PeerSDK.PeerStream* stream = m_stream;
             if (stream != null)
@@ -236,15 +236,15 @@ namespace PeerSDK.Wrapper
 		}
 
         [HandleProcessCorruptedStateExceptions]
-		protected void Dispose([MarshalAs(UnmanagedType.U1)] Boolean A_0)
+		protected void Dispose([MarshalAs(UnmanagedType.U1)] Boolean disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
-				DisposeCore();
+				DisposeManaged();
 			}
 			else
 			{
-				__Dispose();
+				FinalizeNative();
 			}
 		}
 

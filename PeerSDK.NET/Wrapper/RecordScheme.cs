@@ -11,12 +11,12 @@ namespace PeerSDK.Wrapper
 
         ChannelScheme[] m_channels;
 
-        void DisposeCore()
+        void DisposeManaged()
         {
-            __Dispose();
+            FinalizeNative();
         }
     
-        void __Dispose()
+        void FinalizeNative()
         {
             PeerSDK.RecordScheme* scheme = m_scheme;
             if (scheme != null)
@@ -44,15 +44,15 @@ namespace PeerSDK.Wrapper
         }
 
         [HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
-                DisposeCore();
+                DisposeManaged();
             }
             else
             {
-                __Dispose();
+                FinalizeNative();
             }
         }
     
