@@ -282,7 +282,7 @@ internal partial class NativeMethods
 		DelegateBase_Destroy((DelegateBase*)value);
 	}
 
-	internal unsafe static PeerSDK.String* ToSTRING(PeerSDK.String* result, string value)
+	internal unsafe static PeerSDK.String* ToNativeString(PeerSDK.String* result, string value)
 	{
 		fixed (char* chars = value)
 		{

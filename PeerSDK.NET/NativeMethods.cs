@@ -1166,7 +1166,7 @@ internal partial class NativeMethods
 	[DllImport("PeerSDK", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-	internal unsafe static DateTime ToDATETIME(PeerSDK.DateTime* time)
+	internal unsafe static DateTime ToDateTime(PeerSDK.DateTime* time)
 	{
 		return new DateTime(DateTime_Year(time), DateTime_Month(time), DateTime_Day(time), DateTime_Hour(time), DateTime_Minute(time), DateTime_Second(time));
 	}
@@ -1329,7 +1329,7 @@ internal partial class NativeMethods
 		return (PeerSDK.Wrapper.Peer)handle.Target;
 	}
 
-	internal unsafe static TimeSpan ToTIMESPAN(PeerSDK.TimeSpan* ts)
+	internal unsafe static TimeSpan ToTimeSpan(PeerSDK.TimeSpan* ts)
 	{
 		return new TimeSpan(TimeSpan_Hour(ts), TimeSpan_Minute(ts), 0);
 	}

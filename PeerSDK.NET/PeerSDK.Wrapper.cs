@@ -140,7 +140,7 @@ namespace PeerSDK.Wrapper
             PeerSDK.IrfFile* file = NativeMethods.IrfFile_Construct((PeerSDK.IrfFile*) NativeMethods.New((uint) sizeof(PeerSDK.IrfFile)));
             PeerSDK.String nativePath;
             PeerSDK.PeerResult result;
-            NativeMethods.IrfFile_Open(file, &result, NativeMethods.ToSTRING(&nativePath, path));
+            NativeMethods.IrfFile_Open(file, &result, NativeMethods.ToNativeString(&nativePath, path));
             NativeMethods.String_Destroy(&nativePath);
             try
             {
@@ -337,8 +337,8 @@ namespace PeerSDK.Wrapper
         {
             PeerSDK.String nativeAddress, nativeUsername, nativePassword, nativeOption;
             PeerSDK.PeerResult result;
-            NativeMethods.Peer_Connect(this.m_peer, &result, NativeMethods.ToSTRING(&nativeAddress, address), port, NativeMethods.ToSTRING(&nativeUsername, username),
-                NativeMethods.ToSTRING(&nativePassword, password), NativeMethods.ToSTRING(&nativeOption, option), enabled);
+            NativeMethods.Peer_Connect(this.m_peer, &result, NativeMethods.ToNativeString(&nativeAddress, address), port, NativeMethods.ToNativeString(&nativeUsername, username),
+                NativeMethods.ToNativeString(&nativePassword, password), NativeMethods.ToNativeString(&nativeOption, option), enabled);
             NativeMethods.String_Destroy(&nativeAddress);
             NativeMethods.String_Destroy(&nativeUsername);
             NativeMethods.String_Destroy(&nativePassword);

@@ -19,7 +19,7 @@ namespace PeerSDK.Wrapper
             m_channel = NativeMethods.AudioArgs_Channel(e);
             m_buffer = new ReadOnlySpan<byte>(NativeMethods.AudioArgs_Data(e), NativeMethods.AudioArgs_Length(e)).ToArray();
             m_pts = NativeMethods.AudioArgs_Timestamp(e);
-            m_time = NativeMethods.ToDATETIME(NativeMethods.AudioArgs_Time(e, &time));
+            m_time = NativeMethods.ToDateTime(NativeMethods.AudioArgs_Time(e, &time));
             NativeMethods.DateTime_Destroy(&time);
         }
 

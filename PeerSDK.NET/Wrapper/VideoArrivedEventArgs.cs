@@ -21,7 +21,7 @@ namespace PeerSDK.Wrapper
             m_channel = NativeMethods.VideoArgs_Channel(e);
             m_buffer = new ReadOnlySpan<byte>(NativeMethods.VideoArgs_Data(e), NativeMethods.VideoArgs_Length(e)).ToArray();
             m_pts = NativeMethods.VideoArgs_Timestamp(e);
-            m_time = NativeMethods.ToDATETIME(NativeMethods.VideoArgs_Time(e, &time));
+            m_time = NativeMethods.ToDateTime(NativeMethods.VideoArgs_Time(e, &time));
             NativeMethods.DateTime_Destroy(&time);
             m_width = NativeMethods.VideoArgs_Width(e);
             m_height = NativeMethods.VideoArgs_Height(e);
