@@ -1265,22 +1265,22 @@ internal partial class NativeMethods
 	[DebuggerStepThrough]
 	internal unsafe static PeerRoot* CreatePeerRoot(PeerRoot* e)
 	{
-		*(IntPtr*)(void*)e = GCHandle.ToIntPtr(GCHandle.Alloc((PeerSDK.Wrapper.Peer)null));
+		*(IntPtr*)e = GCHandle.ToIntPtr(GCHandle.Alloc(null));
 		return e;
 	}
 
 	internal unsafe static PeerRoot* CreatePeerRoot(PeerRoot* e, PeerSDK.Wrapper.Peer t)
 	{
-		*(IntPtr*)(void*)e = GCHandle.ToIntPtr(GCHandle.Alloc(t));
+		*(IntPtr*)e = GCHandle.ToIntPtr(GCHandle.Alloc(t));
 		return e;
 	}
 
 	[SpecialName]
 	internal unsafe static PeerRoot* CreatePeerRoot(PeerRoot* e, PeerRoot* r)
 	{
-		IntPtr intPtr = *(IntPtr*)(void*)r;
+		IntPtr intPtr = *(IntPtr*)r;
 		GCHandle handle = (GCHandle)intPtr;
-		*(IntPtr*)(void*)e = GCHandle.ToIntPtr(GCHandle.Alloc(handle.Target));
+		*(IntPtr*)e = GCHandle.ToIntPtr(GCHandle.Alloc(handle.Target));
 		return e;
 	}
 
@@ -1288,17 +1288,17 @@ internal partial class NativeMethods
 	[SecurityCritical]
 	internal unsafe static void FreePeerRoot(PeerRoot* e)
 	{
-		IntPtr intPtr = *(IntPtr*)(void*)e;
+		IntPtr intPtr = *(IntPtr*)e;
 		GCHandle handle = (GCHandle)intPtr;
 		handle.Free();
-		*(IntPtr*)(void*)e = IntPtr.Zero;
+		*(IntPtr*)e = IntPtr.Zero;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
 	internal unsafe static PeerRoot* SetPeerRoot(PeerRoot* e, PeerSDK.Wrapper.Peer t)
 	{
-		IntPtr intPtr = *(IntPtr*)(void*)e;
+		IntPtr intPtr = *(IntPtr*)e;
 		GCHandle handle = (GCHandle)intPtr;
 		handle.Target = t;
 		return e;
@@ -1307,7 +1307,7 @@ internal partial class NativeMethods
 	internal unsafe static PeerRoot* SetPeerRoot(PeerRoot* e, PeerRoot* r)
 	{
 		PeerSDK.Wrapper.Peer peer = GetPeerFromRoot(r);
-		IntPtr intPtr = *(IntPtr*)(void*)e;
+		IntPtr intPtr = *(IntPtr*)e;
 		GCHandle handle = (GCHandle)intPtr;
 		handle.Target = peer;
 		return e;
@@ -1316,7 +1316,7 @@ internal partial class NativeMethods
 	[SecuritySafeCritical]
 	internal unsafe static PeerSDK.Wrapper.Peer GetPeerFromRoot(PeerRoot* e)
 	{
-		IntPtr intPtr = *(IntPtr*)(void*)e;
+		IntPtr intPtr = *(IntPtr*)e;
 		GCHandle handle = (GCHandle)intPtr;
 		return (PeerSDK.Wrapper.Peer)handle.Target;
 	}
@@ -1324,7 +1324,7 @@ internal partial class NativeMethods
 	[SecuritySafeCritical]
 	internal unsafe static PeerSDK.Wrapper.Peer ResolvePeerRoot(PeerRoot* e)
 	{
-		IntPtr intPtr = *(IntPtr*)(void*)e;
+		IntPtr intPtr = *(IntPtr*)e;
 		GCHandle handle = (GCHandle)intPtr;
 		return (PeerSDK.Wrapper.Peer)handle.Target;
 	}
@@ -1383,22 +1383,22 @@ internal partial class NativeMethods
 	[DebuggerStepThrough]
 	internal unsafe static StreamRoot* CreateStreamRoot(StreamRoot* e)
 	{
-		*(IntPtr*)(void*)e = GCHandle.ToIntPtr(GCHandle.Alloc((PeerSDK.Wrapper.PeerStream)null));
+		*(IntPtr*)e = GCHandle.ToIntPtr(GCHandle.Alloc(null));
 		return e;
 	}
 
 	internal unsafe static StreamRoot* CreateStreamRoot(StreamRoot* e, PeerSDK.Wrapper.PeerStream t)
 	{
-		*(IntPtr*)(void*)e = GCHandle.ToIntPtr(GCHandle.Alloc(t));
+		*(IntPtr*)e = GCHandle.ToIntPtr(GCHandle.Alloc(t));
 		return e;
 	}
 
 	[SpecialName]
 	internal unsafe static StreamRoot* CreateStreamRoot(StreamRoot* e, StreamRoot* r)
 	{
-		IntPtr intPtr = *(IntPtr*)(void*)r;
+		IntPtr intPtr = *(IntPtr*)r;
 		GCHandle handle = (GCHandle)intPtr;
-		*(IntPtr*)(void*)e = GCHandle.ToIntPtr(GCHandle.Alloc(handle.Target));
+		*(IntPtr*)e = GCHandle.ToIntPtr(GCHandle.Alloc(handle.Target));
 		return e;
 	}
 
@@ -1406,16 +1406,16 @@ internal partial class NativeMethods
 	[SecurityCritical]
 	internal unsafe static void FreeStreamRoot(StreamRoot* e)
 	{
-		IntPtr intPtr = *(IntPtr*)(void*)e;
+		IntPtr intPtr = *(IntPtr*)e;
 		GCHandle handle = (GCHandle)intPtr;
 		handle.Free();
-		*(IntPtr*)(void*)e = IntPtr.Zero;
+		*(IntPtr*)e = IntPtr.Zero;
 	}
 
 	internal unsafe static StreamRoot* AssignStreamRoot(StreamRoot* e, StreamRoot* r)
 	{
 		PeerSDK.Wrapper.PeerStream peerStream = ResolveStreamRoot(r);
-		IntPtr intPtr = *(IntPtr*)(void*)e;
+		IntPtr intPtr = *(IntPtr*)e;
 		GCHandle handle = (GCHandle)intPtr;
 		handle.Target = peerStream;
 		return e;
@@ -1424,7 +1424,7 @@ internal partial class NativeMethods
 	[SecuritySafeCritical]
 	internal unsafe static PeerSDK.Wrapper.PeerStream GetStreamFromRoot(StreamRoot* e)
 	{
-		IntPtr intPtr = *(IntPtr*)(void*)e;
+		IntPtr intPtr = *(IntPtr*)e;
 		GCHandle handle = (GCHandle)intPtr;
 		return (PeerSDK.Wrapper.PeerStream)handle.Target;
 	}
@@ -1432,7 +1432,7 @@ internal partial class NativeMethods
 	[SecuritySafeCritical]
 	internal unsafe static PeerSDK.Wrapper.PeerStream ResolveStreamRoot(StreamRoot* e)
 	{
-		IntPtr intPtr = *(IntPtr*)(void*)e;
+		IntPtr intPtr = *(IntPtr*)e;
 		GCHandle handle = (GCHandle)intPtr;
 		return (PeerSDK.Wrapper.PeerStream)handle.Target;
 	}
@@ -1705,7 +1705,7 @@ internal partial class NativeMethods
 	[SecuritySafeCritical]
 	internal unsafe static StringRoot* CreateStringRoot(StringRoot* e)
 	{
-		*(IntPtr*)(void*)e = GCHandle.ToIntPtr(GCHandle.Alloc(null));
+		*(IntPtr*)e = GCHandle.ToIntPtr(GCHandle.Alloc(null));
 		return e;
 	}
 
@@ -1713,17 +1713,17 @@ internal partial class NativeMethods
 	[SecurityCritical]
 	internal unsafe static void FreeStringRoot(StringRoot* e)
 	{
-		IntPtr intPtr = *(IntPtr*)(void*)e;
+		IntPtr intPtr = *(IntPtr*)e;
 		GCHandle handle = (GCHandle)intPtr;
 		handle.Free();
-		*(IntPtr*)(void*)e = IntPtr.Zero;
+		*(IntPtr*)e = IntPtr.Zero;
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
 	internal unsafe static StringRoot* SetStringRoot(StringRoot* e, string t)
 	{
-		IntPtr intPtr = *(IntPtr*)(void*)e;
+		IntPtr intPtr = *(IntPtr*)e;
 		GCHandle handle = (GCHandle)intPtr;
 		handle.Target = t;
 		return e;
@@ -1732,7 +1732,7 @@ internal partial class NativeMethods
 	[SecuritySafeCritical]
 	internal unsafe static string GetStringFromRoot(StringRoot* e)
 	{
-		IntPtr intPtr = *(IntPtr*)(void*)e;
+		IntPtr intPtr = *(IntPtr*)e;
 		GCHandle handle = (GCHandle)intPtr;
 		return (string)handle.Target;
 	}
@@ -1744,7 +1744,7 @@ internal partial class NativeMethods
 		if (lockHandle != null)
 		{
 			IntPtr value = new IntPtr(lockHandle);
-			return (ValueType)GCHandle.FromIntPtr(value);
+			return GCHandle.FromIntPtr(value);
 		}
 		return null;
 	}

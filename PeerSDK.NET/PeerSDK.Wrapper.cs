@@ -119,7 +119,7 @@ namespace PeerSDK.Wrapper
             if (file != null)
             {
                 NativeMethods.IrfFile_Destroy(file);
-                NativeMethods.delete((void*) file);
+                NativeMethods.delete(file);
             }
             this.m_file = null;
         }
@@ -397,14 +397,14 @@ namespace PeerSDK.Wrapper
             if (peer != null)
             {
                 NativeMethods.Peer_Destroy(peer);
-                NativeMethods.delete((void*) peer);
+                NativeMethods.delete(peer);
             }
             this.m_peer = null;
             Peer_Delegate* delegateToFree = this.m_delegate;
             if (delegateToFree != null)
             {
                 NativeMethods.DelegateBase_Destroy((DelegateBase*) delegateToFree);
-                NativeMethods.delete((void*) delegateToFree);
+                NativeMethods.delete(delegateToFree);
             }
             this.m_delegate = null;
         }
@@ -446,12 +446,12 @@ namespace PeerSDK.Wrapper
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.m_errorOccurred = (ErrorOccurredHandler) Delegate.Combine(this.m_errorOccurred, value);
+                this.m_errorOccurred += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.m_errorOccurred = (ErrorOccurredHandler) Delegate.Remove(this.m_errorOccurred, value);
+                this.m_errorOccurred -= value;
             }
         }
 
@@ -555,12 +555,12 @@ namespace PeerSDK.Wrapper
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.m_recordStatusChanged = (RecordStatusChangedHandler) Delegate.Combine(this.m_recordStatusChanged, value);
+                this.m_recordStatusChanged += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.m_recordStatusChanged = (RecordStatusChangedHandler) Delegate.Remove(this.m_recordStatusChanged, value);
+                this.m_recordStatusChanged -= value;
             }
         }
 
@@ -569,12 +569,12 @@ namespace PeerSDK.Wrapper
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.m_sensorTriggered = (SensorTriggeredHandler) Delegate.Combine(this.m_sensorTriggered, value);
+                this.m_sensorTriggered += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.m_sensorTriggered = (SensorTriggeredHandler) Delegate.Remove(this.m_sensorTriggered, value);
+                this.m_sensorTriggered -= value;
             }
         }
 
@@ -583,12 +583,12 @@ namespace PeerSDK.Wrapper
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.m_videoLossChanged = (VideoLossChangedHandler) Delegate.Combine(this.m_videoLossChanged, value);
+                this.m_videoLossChanged += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.m_videoLossChanged = (VideoLossChangedHandler) Delegate.Remove(this.m_videoLossChanged, value);
+                this.m_videoLossChanged -= value;
             }
         }
 
@@ -597,12 +597,12 @@ namespace PeerSDK.Wrapper
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.m_videoMotionChanged = (VideoMotionChangedHandler) Delegate.Combine(this.m_videoMotionChanged, value);
+                this.m_videoMotionChanged += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.m_videoMotionChanged = (VideoMotionChangedHandler) Delegate.Remove(this.m_videoMotionChanged, value);
+                this.m_videoMotionChanged -= value;
             }
         }
 
@@ -615,7 +615,7 @@ namespace PeerSDK.Wrapper
                 {
                     throw new InvalidOperationException();
                 }
-                return (VideoFormatDetection) NativeMethods.Peer_VideoFormatDetection(peer);
+                return NativeMethods.Peer_VideoFormatDetection(peer);
             }
         }
 
@@ -628,7 +628,7 @@ namespace PeerSDK.Wrapper
                 {
                     throw new InvalidOperationException();
                 }
-                return (VideoFormat) NativeMethods.Peer_VideoFormat(peer);
+                return NativeMethods.Peer_VideoFormat(peer);
             }
         }
 

@@ -70,7 +70,6 @@ namespace PeerSDK.Wrapper
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                NativeMethods.PeerPTZ_Enabled(m_ptz);
                 return NativeMethods.PeerPTZ_Enabled(m_ptz);
             }
         }

@@ -13,7 +13,7 @@ namespace PeerSDK.Wrapper
         {
             get
             {
-                return (RelayPole)NativeMethods.PeerRelay_Pole(m_relay);
+                return NativeMethods.PeerRelay_Pole(m_relay);
             }
         }
     }

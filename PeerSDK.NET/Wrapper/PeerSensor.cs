@@ -33,7 +33,7 @@ namespace PeerSDK.Wrapper
                 {
                     get
                     {
-                        return (Polarity)NativeMethods.PeerSensor_Polarity(m_sensor);
+                        return NativeMethods.PeerSensor_Polarity(m_sensor);
                     }
                 }
 

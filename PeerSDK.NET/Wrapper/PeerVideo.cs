@@ -44,7 +44,7 @@ namespace PeerSDK.Wrapper
         {
             get
             {
-                return (VideoFormat)NativeMethods.PeerVideo_Format(m_video);
+                return NativeMethods.PeerVideo_Format(m_video);
             }
         }
 

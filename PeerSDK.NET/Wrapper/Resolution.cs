@@ -11,7 +11,7 @@ namespace PeerSDK.Wrapper
 
 		internal Resolution(PeerSDK.Resolution* resolution)
 		{
-			PeerSDK.Resolution* copy = (PeerSDK.Resolution*)NativeMethods.New(4);
+			PeerSDK.Resolution* copy = (PeerSDK.Resolution*)NativeMethods.New((uint)sizeof(PeerSDK.Resolution));
 			try
 			{
 				m_resolution = copy != null ? NativeMethods.Resolution_Copy(copy, resolution) : null;
