@@ -1269,16 +1269,16 @@ internal partial class NativeMethods
 		return e;
 	}
 
-	internal unsafe static PeerRoot* CreatePeerRoot(PeerRoot* e, PeerSDK.Wrapper.Peer t)
+	internal unsafe static PeerRoot* CreatePeerRoot(PeerRoot* e, PeerSDK.Wrapper.Peer target)
 	{
-		*(IntPtr*)e = GCHandle.ToIntPtr(GCHandle.Alloc(t));
+		*(IntPtr*)e = GCHandle.ToIntPtr(GCHandle.Alloc(target));
 		return e;
 	}
 
 	[SpecialName]
-	internal unsafe static PeerRoot* CreatePeerRoot(PeerRoot* e, PeerRoot* r)
+	internal unsafe static PeerRoot* CreatePeerRoot(PeerRoot* e, PeerRoot* source)
 	{
-		IntPtr intPtr = *(IntPtr*)r;
+		IntPtr intPtr = *(IntPtr*)source;
 		GCHandle handle = (GCHandle)intPtr;
 		*(IntPtr*)e = GCHandle.ToIntPtr(GCHandle.Alloc(handle.Target));
 		return e;
@@ -1296,17 +1296,17 @@ internal partial class NativeMethods
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static PeerRoot* SetPeerRoot(PeerRoot* e, PeerSDK.Wrapper.Peer t)
+	internal unsafe static PeerRoot* SetPeerRoot(PeerRoot* e, PeerSDK.Wrapper.Peer target)
 	{
 		IntPtr intPtr = *(IntPtr*)e;
 		GCHandle handle = (GCHandle)intPtr;
-		handle.Target = t;
+		handle.Target = target;
 		return e;
 	}
 
-	internal unsafe static PeerRoot* SetPeerRoot(PeerRoot* e, PeerRoot* r)
+	internal unsafe static PeerRoot* SetPeerRoot(PeerRoot* e, PeerRoot* source)
 	{
-		PeerSDK.Wrapper.Peer peer = GetPeerFromRoot(r);
+		PeerSDK.Wrapper.Peer peer = GetPeerFromRoot(source);
 		IntPtr intPtr = *(IntPtr*)e;
 		GCHandle handle = (GCHandle)intPtr;
 		handle.Target = peer;
@@ -1387,16 +1387,16 @@ internal partial class NativeMethods
 		return e;
 	}
 
-	internal unsafe static StreamRoot* CreateStreamRoot(StreamRoot* e, PeerSDK.Wrapper.PeerStream t)
+	internal unsafe static StreamRoot* CreateStreamRoot(StreamRoot* e, PeerSDK.Wrapper.PeerStream target)
 	{
-		*(IntPtr*)e = GCHandle.ToIntPtr(GCHandle.Alloc(t));
+		*(IntPtr*)e = GCHandle.ToIntPtr(GCHandle.Alloc(target));
 		return e;
 	}
 
 	[SpecialName]
-	internal unsafe static StreamRoot* CreateStreamRoot(StreamRoot* e, StreamRoot* r)
+	internal unsafe static StreamRoot* CreateStreamRoot(StreamRoot* e, StreamRoot* source)
 	{
-		IntPtr intPtr = *(IntPtr*)r;
+		IntPtr intPtr = *(IntPtr*)source;
 		GCHandle handle = (GCHandle)intPtr;
 		*(IntPtr*)e = GCHandle.ToIntPtr(GCHandle.Alloc(handle.Target));
 		return e;
@@ -1412,9 +1412,9 @@ internal partial class NativeMethods
 		*(IntPtr*)e = IntPtr.Zero;
 	}
 
-	internal unsafe static StreamRoot* AssignStreamRoot(StreamRoot* e, StreamRoot* r)
+	internal unsafe static StreamRoot* AssignStreamRoot(StreamRoot* e, StreamRoot* source)
 	{
-		PeerSDK.Wrapper.PeerStream peerStream = ResolveStreamRoot(r);
+		PeerSDK.Wrapper.PeerStream peerStream = ResolveStreamRoot(source);
 		IntPtr intPtr = *(IntPtr*)e;
 		GCHandle handle = (GCHandle)intPtr;
 		handle.Target = peerStream;
@@ -1721,11 +1721,11 @@ internal partial class NativeMethods
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static StringRoot* SetStringRoot(StringRoot* e, string t)
+	internal unsafe static StringRoot* SetStringRoot(StringRoot* e, string target)
 	{
 		IntPtr intPtr = *(IntPtr*)e;
 		GCHandle handle = (GCHandle)intPtr;
-		handle.Target = t;
+		handle.Target = target;
 		return e;
 	}
 
