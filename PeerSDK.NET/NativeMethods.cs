@@ -1,6 +1,5 @@
 using System;
 using System.Reflection;
-using System.Reflection.Emit;
 using System.Runtime.ConstrainedExecution;
 using System.Runtime.InteropServices;
 using System.Security;
@@ -10,8 +9,6 @@ using System.Runtime;
 using System.Runtime.Versioning;
 using System.Threading;
 using System.Diagnostics;
-using System.Xml.Schema;
-using System.Xml.XPath;
 using PeerSDK.Wrapper;
 
 [assembly: AssemblyVersion("0.0.0.0")]
