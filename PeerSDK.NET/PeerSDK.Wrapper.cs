@@ -151,6 +151,7 @@ namespace PeerSDK.Wrapper
                 NativeMethods.DestroyIrfFile(file, 1);
                 throw;
             }
+            this.FinalizeNative();
             this.m_file = file;
         }
 
